@@ -1,0 +1,6 @@
+using Entitas;
+
+[Game]
+public class AngularVelocityComponent : IComponent {
+	public float omega;
+}

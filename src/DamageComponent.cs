@@ -1,0 +1,6 @@
+using Entitas;
+
+[Game]
+public class DamageComponent : IComponent {
+	public ObstacleType source;
+}

@@ -1,0 +1,6 @@
+using Entitas;
+using UnityEngine;
+
+[Game]
+public class DestroyOnGameOverComponent : IComponent {
+}

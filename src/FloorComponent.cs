@@ -1,0 +1,6 @@
+using Entitas;
+
+[Game]
+public class FloorComponent : IComponent {
+	public float y;
+}

@@ -1,0 +1,6 @@
+using Entitas;
+
+[Game]
+public class HurtComponent : IComponent {
+	public float duration;
+}

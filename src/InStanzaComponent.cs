@@ -1,0 +1,7 @@
+using Entitas;
+
+[Game]
+public class InStanzaComponent : IComponent
+{
+    public Entity stanza;
+}

@@ -1,0 +1,5 @@
+namespace Meta.GameOver {
+
+	/// <summary> How did the ad go? </summary>
+	public enum AdResult { Failed, Skipped, Finished }
+}

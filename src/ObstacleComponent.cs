@@ -1,0 +1,7 @@
+using Entitas;
+
+[Game]
+public class ObstacleComponent : IComponent {
+	public ObstacleType type;
+	public int lines;
+}

@@ -1,0 +1,6 @@
+using Entitas;
+
+[Game]
+public class ParallaxComponent : IComponent {
+	public float factor;
+}

@@ -1,0 +1,10 @@
+using Entitas;
+
+using UnityEngine;
+
+[Game]
+public class PrefabComponent : IComponent {
+	public GameObject gameObject;
+	public GameObject parent;
+	public Vector3 scale;
+}

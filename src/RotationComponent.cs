@@ -1,0 +1,6 @@
+using Entitas;
+
+[Game]
+public class RotationComponent : IComponent {
+	public float angle;
+}

@@ -1,0 +1,6 @@
+using Entitas;
+
+[Game]
+public class RunVelocityComponent : IComponent {
+	public float factor;
+}

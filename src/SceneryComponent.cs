@@ -1,0 +1,6 @@
+using Entitas;
+
+[Game]
+public class SceneryComponent : IComponent {
+	public SceneryType type;
+}

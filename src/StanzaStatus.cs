@@ -1,0 +1,2 @@
+/// <summary> What's going on with a stanza. </summary>
+public enum StanzaStatus { Undeveloped, Developed, Destroyed }

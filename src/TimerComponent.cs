@@ -1,0 +1,6 @@
+using Entitas;
+
+[Game]
+public class TimerComponent : IComponent {
+	public float remaining;
+}

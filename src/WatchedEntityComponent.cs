@@ -1,0 +1,6 @@
+using Entitas;
+
+[Game]
+public class WatchedEntityComponent : IComponent {
+	public Entity value;
+}
