@@ -1,5 +1,4 @@
 using Entitas;
-using Gamelogic.Extensions;
 using UnityEngine;
 using Utils;
 

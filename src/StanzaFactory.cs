@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using LorveRo.Game.Features.Director;
 using Entitas;
-using Gamelogic.Extensions;
 using UnityEngine;
 
 /// <summary>
