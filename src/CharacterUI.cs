@@ -8,7 +8,6 @@ using Meta;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using static Utils;
 
 public class CharacterUI : MonoBehaviour {
 

@@ -39,12 +39,12 @@ public class GameOverSystem : ISetPool, IInitializeSystem, IReactiveSystem
         var settings = app.SettingsBroker.Current.Value;
         app.Events.gameOver.OnNext(
             new GameRecord(
-                scoreAcquired: pool.score.value,
-                initialBuffCoins: gameStartCoins,
-                buffCoinsAcquired: pool.coinCount.value,
-                startTime: gameStartTime,
-                endTime: UnityEngine.Time.time,
-                tutorialOn: settings.tutorialOn));
+                score: pool.score.value,
+                gameStartCoins: gameStartCoins,
+                coins: pool.coinCount.value,
+                gameStartClock: gameStartTime,
+                gameEndClock: UnityEngine.Time.time,
+                tutorial: settings.tutorialOn));
 
         // Eases the time scale to 0 over 2 seconds. Pool time is scaled by it, so the world slows
         // to a halt before the scene changes. DestroyOnGameOver entities are only destroyed after

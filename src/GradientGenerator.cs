@@ -1,5 +1,4 @@
 using UnityEngine;
-using static Utils;
 
 public static class GradientGenerator {
 

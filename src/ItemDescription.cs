@@ -4,7 +4,6 @@ using Meta;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using static Utils;
 
 public class ItemDescription : MonoBehaviour {
     public CharacterUI characterUI;

@@ -1,7 +1,7 @@
 using Entitas;
 using UnityEngine;
 
-using LorveRo.Game.Player;
+using Player;
 
 [Game]
 public class PlayerStateComponent : IComponent {

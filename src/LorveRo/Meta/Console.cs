@@ -11,7 +11,7 @@ namespace LorveRo.Meta {
         /// </summary>
         const int MaxEntries = 2048;
 
-        public UniRx.IObservable<Entry> Feed { get; private set; }
+        public IObservable<Entry> Feed { get; private set; }
 
         private ReplaySubject<Entry> _feed;
 

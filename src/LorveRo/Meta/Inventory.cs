@@ -19,7 +19,7 @@ namespace LorveRo.Meta {
 
         public void Awake() {
             disk = new DiskPersistence<InventoryInfo>("/inventory.dat");
-            BuffCoinsAlg = AlgebraicObservable.ForInt(initial: 0).AddTo(this);
+            BuffCoinsAlg = AlgebraicObservable.ForInt(initialValue: 0).AddTo(this);
             BuffCoins = BuffCoinsAlg.Value.ToReadOnlyReactiveProperty();
             OwnedItemsAlg = AlgebraicObservable.ForSet<string>().AddTo(this);
             OwnedItems = OwnedItemsAlg.Value.ToReadOnlyReactiveProperty();

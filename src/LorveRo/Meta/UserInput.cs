@@ -23,5 +23,5 @@ namespace LorveRo.Meta {
 	/// <summary>
 	/// TouchBegin is the first member, so an unset type reads as TouchBegin.
 	/// </summary>
-	public enum TouchGestureType { TouchBegin, Tap, SwipeUp, SwipeDown, SwipeLeft, SwipeRight, Unknown }
+	public enum TouchGestureType { TouchBegin, Tap, SwipeUp, SwipeDown, SwipeLeft, SwipeRight, TouchEnd, Unknown }
 }

@@ -79,7 +79,7 @@ namespace Meta.Character {
       textSeq.Complete();
       var randomNumbers = Utils.AnimationUtils.ScrambleNumbers(text, total, 0.2F);
       var flash = insufficientFunds
-                    ? Utils.AnimationUtils.ColorFlash(text, normalColor, isfColor, 0.2F)
+                    ? Utils.AnimationUtils.ColorFlash(text, normalColor, isfColor, 0.2F, 3)
                     : Utils.AnimationUtils.SetColor(text, normalColor);
       textSeq = randomNumbers.Join(flash);
       textSeq.Play();

@@ -9,7 +9,7 @@ using UniRx;
 
 using LorveRo;
 using LorveRo.Meta;
-using LorveRo.Game.Player;
+using Player;
 using LorveRo.Game.Views;
 using LorveRo.Game.Features.Director;
 

@@ -71,10 +71,10 @@ namespace LorveRo.Game.Features.Director
     /// When a stanza is flagged DestroyStanza, destroys every part carrying its instance id,
     /// reports whether the player was hit, then destroys the stanza itself.
     /// </summary>
-    [Game]
+    [global::Game]
     public class StanzaDestructSystem : ISetPool, IReactiveSystem
     {
-        private Group inStanza;
+        private Entitas.Group inStanza;
 
         public StanzaDestructSystem()
         {

@@ -6,6 +6,21 @@ using Utils;
 
 namespace LorveRo.Game.Features.Director
 {
+    public interface StanzaSequence
+    {
+        /// <summary> Push something into the queue. </summary>
+        void Add(Stanza stanza);
+
+        void Remove(Stanza stanza);
+
+        void Clear();
+
+        /// <summary>
+        /// The result is wrapped in Maybe, so check it before using the stanza.
+        /// </summary>
+        Maybe<Stanza> Get();
+    }
+
     /// <summary>
     /// Simple collection whose single purpose is to return a stanza
     /// </summary>
@@ -186,7 +201,7 @@ namespace LorveRo.Game.Features.Director
 
                 var stanzaSequence = stanzaSequenceBuilder.Build();
 
-                currentSequence = stanzaSequence.GetEnumerator();
+                currentSequence = ((IEnumerable<Stanza>) stanzaSequence).GetEnumerator();
             }
         }
 

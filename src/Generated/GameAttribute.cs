@@ -1,0 +1,4 @@
+public class GameAttribute : Entitas.CodeGenerator.PoolAttribute {
+    public GameAttribute() : base("Game") {
+    }
+}

@@ -1,0 +1,5 @@
+using Entitas;
+
+[Game]
+public class GravityComponent : IComponent {
+}

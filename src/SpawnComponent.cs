@@ -1,0 +1,6 @@
+using Entitas;
+using Entitas.CodeGenerator;
+
+[Game, SingleEntity]
+public class SpawnComponent : IComponent {
+}

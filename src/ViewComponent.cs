@@ -1,0 +1,7 @@
+using Entitas;
+using UnityEngine;
+
+[Game]
+public class ViewComponent : IComponent {
+	public GameObject gameObject;
+}

@@ -1,0 +1,97 @@
+// Stand-in for the Unity engine's Texture and Texture2D: a pixel buffer (rows bottom to top) with a real PNG encoder.
+using System;
+using System.IO;
+using System.IO.Compression;
+
+namespace UnityEngine
+{
+	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum TextureWrapMode { Repeat, Clamp }
+
+	public abstract class Texture : Object
+	{
+		public virtual int width { get; protected set; }
+		public virtual int height { get; protected set; }
+		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+		public TextureWrapMode wrapMode { get; set; }
+	}
+
+	public class Texture2D : Texture
+	{
+		Color32[] pixels;
+
+		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+		public Texture2D(int width, int height, TextureFormat format, bool mipChain) {
+			this.width = width;
+			this.height = height;
+			this.format = format;
+			pixels = new Color32[width * height];
+		}
+
+		public TextureFormat format { get; }
+
+		public Color32[] GetPixels32() => (Color32[])pixels.Clone();
+		public void SetPixels32(Color32[] colors) {
+			if (colors.Length != pixels.Length) throw new ArgumentException("SetPixels32: wrong number of pixels");
+			Array.Copy(colors, pixels, pixels.Length);
+		}
+		public Color GetPixel(int x, int y) => pixels[Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1)];
+		public void SetPixel(int x, int y, Color color) {
+			if (x >= 0 && x < width && y >= 0 && y < height) pixels[y * width + x] = color;
+		}
+		public void Apply() { }
+
+		/// <summary>An 8-bit RGBA PNG (top row first, so pixel row height-1 comes first).</summary>
+		public byte[] EncodeToPNG() {
+			var raw = new MemoryStream();
+			using (var z = new ZLibStream(raw, CompressionLevel.Optimal, true)) {
+				var row = new byte[1 + width * 4];
+				for (int y = height - 1; y >= 0; y--) {
+					for (int x = 0; x < width; x++) {
+						var c = pixels[y * width + x];
+						int o = 1 + x * 4;
+						row[o] = c.r; row[o + 1] = c.g; row[o + 2] = c.b; row[o + 3] = c.a;
+					}
+					z.Write(row, 0, row.Length);
+				}
+			}
+			var png = new MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+			var ihdr = new byte[13];
+			BE(ihdr, 0, (uint)width); BE(ihdr, 4, (uint)height);
+			ihdr[8] = 8; ihdr[9] = 6; // 8 bits, RGBA; compression, filter, interlace 0
+			Chunk(png, "IHDR", ihdr);
+			Chunk(png, "IDAT", raw.ToArray());
+			Chunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+
+		static void BE(byte[] b, int o, uint v) { b[o] = (byte)(v >> 24); b[o + 1] = (byte)(v >> 16); b[o + 2] = (byte)(v >> 8); b[o + 3] = (byte)v; }
+
+		static void Chunk(Stream s, string type, byte[] data) {
+			var b = new byte[12 + data.Length];
+			BE(b, 0, (uint)data.Length);
+			for (int i = 0; i < 4; i++) b[4 + i] = (byte)type[i];
+			data.CopyTo(b, 8);
+			BE(b, 8 + data.Length, Crc(b, 4, 4 + data.Length));
+			s.Write(b);
+		}
+
+		static uint[] crcTable;
+		static uint Crc(byte[] b, int start, int count) {
+			if (crcTable == null) {
+				var t = new uint[256];
+				for (uint n = 0; n < 256; n++) {
+					uint c = n;
+					for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
+					t[n] = c;
+				}
+				crcTable = t;
+			}
+			uint crc = 0xFFFFFFFFu;
+			for (int i = start; i < start + count; i++) crc = crcTable[(crc ^ b[i]) & 0xFF] ^ (crc >> 8);
+			return crc ^ 0xFFFFFFFFu;
+		}
+	}
+}
