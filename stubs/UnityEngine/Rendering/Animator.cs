@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Animator, AnimatorStateInfo and StateMachineBehaviour. A played or triggered
 // state (named after the Play state or the trigger) runs for stateDuration seconds of Time.deltaTime * speed,
 // then ends and calls OnStateExit on the behaviours attached to the animator (AddBehaviour).
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -29,9 +30,10 @@ namespace UnityEngine
 
 		List<string> layers = new List<string> { "Base Layer" };
 		Dictionary<int, float> weights = new Dictionary<int, float>();
-		string state;
-		int stateLayer;
-		float stateTime;
+		// the running state is not copied by Instantiate
+		[NonSerialized] string state;
+		[NonSerialized] int stateLayer;
+		[NonSerialized] float stateTime;
 
 		public void AddBehaviour(StateMachineBehaviour behaviour) => behaviours.Add(behaviour);
 

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's AudioSource and AudioClip: silent; a clip "plays" for its length, counted in
 // the source's Update with Time.deltaTime * pitch.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -21,10 +22,11 @@ namespace UnityEngine
 		public bool loop { get; set; }
 		public bool mute { get; set; }
 		/// <summary>Playback position of clip, in seconds.</summary>
-		public float time { get; set; }
+		[field: NonSerialized] public float time { get; set; }
 
-		bool playing, paused;
-		List<(AudioClip clip, float left)> oneShots = new List<(AudioClip, float)>();
+		// playback is not copied by Instantiate
+		[NonSerialized] bool playing, paused;
+		[NonSerialized] List<(AudioClip clip, float left)> oneShots = new List<(AudioClip, float)>();
 
 		/// <summary>True while clip plays (not paused) or a one-shot is still sounding.</summary>
 		public bool isPlaying => (playing && !paused) || oneShots.Count > 0;

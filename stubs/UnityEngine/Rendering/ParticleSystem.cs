@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine's ParticleSystem: no particles move; Play runs the system for `duration` seconds
 // of Time.deltaTime * playbackSpeed (or until Stop when `loop` is set), counted in its Update.
+using System;
+
 namespace UnityEngine
 {
 	public class ParticleSystem : Behaviour
@@ -9,10 +11,11 @@ namespace UnityEngine
 		/// <summary>A looping system plays until Stop (host-settable).</summary>
 		public bool loop;
 		public float playbackSpeed { get; set; } = 1f;
-		public bool isPlaying { get; private set; }
-		public float time { get; private set; }
+		// playback is not copied by Instantiate
+		[field: NonSerialized] public bool isPlaying { get; private set; }
+		[field: NonSerialized] public float time { get; private set; }
 		/// <summary>Particles emitted with Emit since the last Clear.</summary>
-		public int particleCount { get; private set; }
+		[field: NonSerialized] public int particleCount { get; private set; }
 
 		/// <summary>Starts from the beginning unless already playing.</summary>
 		public void Play() {

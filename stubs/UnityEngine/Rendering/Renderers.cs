@@ -105,8 +105,8 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		/// <summary>A blank placeholder: a 1x1 texture covered whole.</summary>
-		public Sprite() : this(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f), 100f) { }
+		/// <summary>A blank placeholder (Resources): a 1x1 texture covered whole.</summary>
+		Sprite() : this(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f), 100f) { }
 		Sprite(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) {
 			this.texture = texture; this.rect = rect; this.pivot = pivot; this.pixelsPerUnit = pixelsPerUnit;
 		}

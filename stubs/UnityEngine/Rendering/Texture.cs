@@ -21,6 +21,8 @@ namespace UnityEngine
 	{
 		Color32[] pixels;
 
+		/// <summary>A blank 1x1 placeholder (Resources).</summary>
+		Texture2D() : this(1, 1) { }
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) {
 			this.width = width;
