@@ -20,11 +20,11 @@ public class DamageSystem : ISetPool, IReactiveSystem {
     /// beard and fires the hurt and hit events.
     /// </summary>
     public void Execute(List<Entity> entities) {
-        // Once dead, later hits are ignored: no events fire and no more beard is lost.
-        if (pool.isDead) {
-            return;
-        }
         foreach (Entity entity in entities) {
+            // Once dead, later hits are ignored: no events fire and no more beard is lost.
+            if (pool.isDead) {
+                return;
+            }
             Events.Get().PlayerHurtState.OnNext(true);
             Events.Get().PlayerHit.OnNext(entity.damage.source);
             int num = pool.beard.value - GameController.Instance.config.DamagePerHit();
