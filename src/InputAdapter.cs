@@ -64,11 +64,11 @@ public class InputAdapter : MonoBehaviour {
     }
 
     /// <summary>
-    /// A Tap gesture presses jump and any other gesture releases it, so holding the region keeps
-    /// Jump held.
+    /// A touch beginning presses jump and any other gesture releases it, so holding the region
+    /// keeps Jump held.
     /// </summary>
     private void OnTap(TouchGesture gesture) {
-        if (gesture.type == TouchGestureType.Tap) {
+        if (gesture.type == TouchGestureType.TouchBegin) {
             Jump.PressDown();
         } else {
             Jump.PressUp();

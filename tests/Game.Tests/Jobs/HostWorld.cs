@@ -78,7 +78,7 @@ namespace Jobs {
     /// <summary> From the main menu to a standard run: the tutorial toggled off, then Play. </summary>
     protected static void PlayStandard() {
       Run("click TutorialToggle", "click PlayButton");
-      Assert.True(WaitFor(() => GameController.Instance != null, 2f));
+      Assert.True(WaitFor(() => GameController.Instance != null && Pool.playerEntity != null, 2f));
     }
 
     /// <summary> Leaves the runner to the obstacles until the game-over screen shows. </summary>

@@ -30,7 +30,7 @@ namespace Jobs {
     }
 
     [Fact]
-    public void Keys_jump_roll_and_chop_and_a_tap_on_the_screen_jumps() {
+    public void Keys_jump_roll_and_chop_and_holding_the_screen_jumps() {
       Boot();
       PlayStandard();
       var player = Pool.playerEntity;
@@ -45,9 +45,10 @@ namespace Jobs {
       Run("key D");
       Assert.True(WaitFor(() => Pool.isChopping, 0.2f));
       Assert.True(WaitFor(Running, 2f));
-      Run("tap TapRegion");
+      Run("hold TapRegion");
       Program.Wait(0.2f);
       Assert.True(player.position.y > 1f);
+      Run("release TapRegion");
     }
 
     [Fact]
