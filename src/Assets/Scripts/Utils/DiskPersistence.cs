@@ -46,10 +46,7 @@ namespace Assets.Scripts.Utils
 			T value;
 			try
 			{
-				using (var file = File.OpenRead(FullPath))
-				{
-					value = (T)Formatter().Deserialize(file);
-				}
+				value = Read(File.ReadAllBytes(FullPath));
 			}
 			catch (Exception e)
 			{
@@ -63,10 +60,10 @@ namespace Assets.Scripts.Utils
 
 		public T LoadFromBytes(TextAsset asset)
 		{
-			return LoadFromBytes(asset.bytes);
+			return Read(asset.bytes);
 		}
 
-		public T LoadFromBytes(byte[] bytes)
+		static T Read(byte[] bytes)
 		{
 			using (var stream = new MemoryStream(bytes))
 			{
