@@ -32,6 +32,8 @@ namespace Rules {
 
     public void Dispose() {
       systems.ForEach(s => s.DeactivateReactiveSystems());
+      // Left empty, as a finished game leaves it, for the tests that play through the host.
+      Pools.game.DestroyAllEntities();
       Engine.Reset();
       Directory.Delete(data, true);
     }
