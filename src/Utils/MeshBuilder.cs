@@ -60,7 +60,7 @@ namespace Utils {
 		Quad AddQuad(int tl, int tr, int br, int bl) {
 			// Clockwise as seen from -z, as in TiledQuadMesh.
 			triangles.AddRange(new[] { tl, tr, bl, tr, br, bl });
-			return new Quad(tl, tr, br, bl);
+			return new Quad(tr, br);
 		}
 	}
 }

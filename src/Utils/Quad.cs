@@ -1,13 +1,11 @@
 namespace Utils {
-	/// <summary> The four vertex indexes of one quad in a MeshBuilder. </summary>
+	/// <summary> The right-hand vertex indexes of one quad in a MeshBuilder, where the next quad starts. </summary>
 	public class Quad {
-		public readonly int topLeft, topRight, bottomRight, bottomLeft;
+		public readonly int topRight, bottomRight;
 
-		public Quad(int topLeft, int topRight, int bottomRight, int bottomLeft) {
-			this.topLeft = topLeft;
+		public Quad(int topRight, int bottomRight) {
 			this.topRight = topRight;
 			this.bottomRight = bottomRight;
-			this.bottomLeft = bottomLeft;
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace DG.Tweening
 {
 	public enum Ease { Linear, OutQuad, OutCubic, OutExpo, InBack, OutBack, OutBounce }
 
-	public enum ScrambleMode { None, All, Uppercase, Lowercase, Numerals, Custom }
+	public enum ScrambleMode { None, Numerals }
 
 	public static class DOTween
 	{

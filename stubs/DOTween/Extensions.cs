@@ -10,7 +10,6 @@ namespace DG.Tweening.Plugins.Options
 	public struct StringOptions
 	{
 		public ScrambleMode scrambleMode;
-		public string scrambleChars;
 	}
 }
 
@@ -121,28 +120,20 @@ namespace DG.Tweening
 
 		/// <summary>
 		/// Reveals endValue from the left. The rest shows the start text or, with a scramble mode,
-		/// random characters of that mode (Custom: scrambleChars) up to endValue's length.
+		/// random characters of that mode up to endValue's length.
 		/// </summary>
 		public static Tweener DOText(this Text text, string endValue, float duration, bool richTextEnabled = true,
 				ScrambleMode scrambleMode = ScrambleMode.None, string scrambleChars = null) {
-			var o = new StringOptions { scrambleMode = scrambleMode, scrambleChars = scrambleChars };
+			var o = new StringOptions { scrambleMode = scrambleMode };
 			return DOTween.Add(new ValueTweener<string>(text, () => text.text, s => text.text = s, endValue, duration,
 				(s, e, x) => TextAt(s ?? "", e ?? "", x, o), null));
 		}
 
 		static string TextAt(string start, string end, float x, StringOptions o) {
 			int n = x >= 1f ? end.Length : Math.Clamp((int)(x * end.Length), 0, end.Length);
-			string chars;
-			switch (o.scrambleMode) {
-				case ScrambleMode.None: return end.Substring(0, n) + (start.Length > n ? start.Substring(n) : "");
-				case ScrambleMode.Uppercase: chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZ"; break;
-				case ScrambleMode.Lowercase: chars = "abcdefghijklmnopqrstuvwxyz"; break;
-				case ScrambleMode.Numerals: chars = "0123456789"; break;
-				case ScrambleMode.Custom: chars = o.scrambleChars; break;
-				default: chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789"; break;
-			}
+			if (o.scrambleMode == ScrambleMode.None) return end.Substring(0, n) + (start.Length > n ? start.Substring(n) : "");
 			var r = new char[end.Length - n];
-			for (int i = 0; i < r.Length; i++) r[i] = chars[UnityEngine.Random.Range(0, chars.Length)];
+			for (int i = 0; i < r.Length; i++) r[i] = (char)('0' + UnityEngine.Random.Range(0, 10));
 			return end.Substring(0, n) + new string(r);
 		}
 	}

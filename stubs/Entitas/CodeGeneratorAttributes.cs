@@ -4,10 +4,7 @@ using System;
 
 namespace Entitas.CodeGenerator {
     public class PoolAttribute : Attribute {
-        public readonly string name;
-
         public PoolAttribute(string name) {
-            this.name = name;
         }
     }
 

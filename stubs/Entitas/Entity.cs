@@ -19,8 +19,6 @@ namespace Entitas {
         readonly IComponent[] _components;
         readonly string[] _componentNames;
 
-        public int creationIndex { get { return _creationIndex; } }
-
         public Entity(int totalComponents, int creationIndex = 0, string[] componentNames = null) {
             _components = new IComponent[totalComponents];
             _creationIndex = creationIndex;

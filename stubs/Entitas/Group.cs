@@ -5,11 +5,8 @@ using System.Collections.Generic;
 namespace Entitas {
     public class Group {
         public delegate void GroupChanged(Group group, Entity entity, int index, IComponent component);
-        public delegate void GroupUpdated(Group group, Entity entity, int index, IComponent previousComponent, IComponent newComponent);
 
         public event GroupChanged OnEntityAdded;
-        public event GroupChanged OnEntityRemoved;
-        public event GroupUpdated OnEntityUpdated;
 
         public readonly IMatcher matcher;
         readonly HashSet<Entity> _entities = new HashSet<Entity>();
@@ -18,8 +15,6 @@ namespace Entitas {
         public Group(IMatcher matcher) {
             this.matcher = matcher;
         }
-
-        public int count { get { return _entities.Count; } }
 
         /// <summary>
         /// A snapshot: changing the group later does not change an array already handed out.
@@ -55,28 +50,19 @@ namespace Entitas {
                 }
             } else if (_entities.Remove(entity)) {
                 _entitiesCache = null;
-                if (OnEntityRemoved != null) {
-                    OnEntityRemoved(this, entity, index, component);
-                }
             }
         }
 
         /// <summary>
-        /// After a component of a member was replaced: raised as removed, added, then updated, so a
-        /// replace counts as an add for the listeners.
+        /// After a component of a member was replaced: raised as added, so a replace counts as an
+        /// add for the listeners.
         /// </summary>
-        internal void UpdateEntity(Entity entity, int index, IComponent previousComponent, IComponent newComponent) {
+        internal void UpdateEntity(Entity entity, int index, IComponent newComponent) {
             if (!_entities.Contains(entity)) {
                 return;
             }
-            if (OnEntityRemoved != null) {
-                OnEntityRemoved(this, entity, index, previousComponent);
-            }
             if (OnEntityAdded != null) {
                 OnEntityAdded(this, entity, index, newComponent);
-            }
-            if (OnEntityUpdated != null) {
-                OnEntityUpdated(this, entity, index, previousComponent, newComponent);
             }
         }
 

@@ -19,8 +19,6 @@ namespace Entitas {
             _groupsForIndex = new List<Group>[totalComponents];
         }
 
-        public int count { get { return _entities.Count; } }
-
         public Entity CreateEntity() {
             var entity = new Entity(_totalComponents, _creationIndex++, _componentNames);
             entity.OnComponentAdded += UpdateGroups;
@@ -108,7 +106,7 @@ namespace Entitas {
             var groups = _groupsForIndex[index];
             if (groups != null) {
                 for (int i = 0; i < groups.Count; i++) {
-                    groups[i].UpdateEntity(entity, index, previousComponent, newComponent);
+                    groups[i].UpdateEntity(entity, index, newComponent);
                 }
             }
         }

@@ -34,25 +34,17 @@ namespace Entitas {
         IMatcher ensureComponents { get; }
     }
 
-    public enum GroupEventType {
-        OnEntityAdded,
-        OnEntityRemoved,
-        OnEntityAddedOrRemoved
-    }
-
     public struct TriggerOnEvent {
         public readonly IMatcher trigger;
-        public readonly GroupEventType eventType;
 
-        public TriggerOnEvent(IMatcher trigger, GroupEventType eventType) {
+        public TriggerOnEvent(IMatcher trigger) {
             this.trigger = trigger;
-            this.eventType = eventType;
         }
     }
 
     public static class TriggerOnEventMatcherExtension {
         public static TriggerOnEvent OnEntityAdded(this IMatcher matcher) {
-            return new TriggerOnEvent(matcher, GroupEventType.OnEntityAdded);
+            return new TriggerOnEvent(matcher);
         }
     }
 
@@ -64,15 +56,12 @@ namespace Entitas {
     public class ReactiveSystem : IExecuteSystem {
         public readonly IReactiveSystem subsystem;
         readonly Group _group;
-        readonly GroupEventType _eventType;
         readonly IMatcher _ensureComponents;
         readonly HashSet<Entity> _collected = new HashSet<Entity>();
 
         public ReactiveSystem(Pool pool, IReactiveSystem subsystem) {
             this.subsystem = subsystem;
-            var trigger = subsystem.trigger;
-            _group = pool.GetGroup(trigger.trigger);
-            _eventType = trigger.eventType;
+            _group = pool.GetGroup(subsystem.trigger.trigger);
             var ensure = subsystem as IEnsureComponents;
             if (ensure != null) {
                 _ensureComponents = ensure.ensureComponents;
@@ -81,12 +70,7 @@ namespace Entitas {
         }
 
         public void Activate() {
-            if (_eventType != GroupEventType.OnEntityRemoved) {
-                _group.OnEntityAdded += Collect;
-            }
-            if (_eventType != GroupEventType.OnEntityAdded) {
-                _group.OnEntityRemoved += Collect;
-            }
+            _group.OnEntityAdded += Collect;
         }
 
         /// <summary>
@@ -94,7 +78,6 @@ namespace Entitas {
         /// </summary>
         public void Deactivate() {
             _group.OnEntityAdded -= Collect;
-            _group.OnEntityRemoved -= Collect;
             _collected.Clear();
         }
 
@@ -174,10 +157,7 @@ namespace Entitas {
     }
 
     public class Feature : Systems {
-        public readonly string name;
-
         public Feature(string name) {
-            this.name = name;
         }
     }
 }

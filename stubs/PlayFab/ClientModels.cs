@@ -45,10 +45,7 @@ namespace PlayFab.ClientModels {
     public int Amount;
   }
 
-  public class ModifyUserVirtualCurrencyResult {
-    public string VirtualCurrency;
-    public int Balance;
-  }
+  public class ModifyUserVirtualCurrencyResult {}
 
   public class StartPurchaseRequest {
     public List<ItemPurchaseRequest> Items;
@@ -67,7 +64,6 @@ namespace PlayFab.ClientModels {
   public class PaymentOption {
     public string Currency;
     public string ProviderName;
-    public uint Price;
   }
 
   public class PayForPurchaseRequest {
@@ -87,7 +83,6 @@ namespace PlayFab.ClientModels {
 
   public class ConfirmPurchaseResult {
     public string OrderId;
-    public List<ItemInstance> Items;
   }
 
   public class WriteClientPlayerEventRequest {

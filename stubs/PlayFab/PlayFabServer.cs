@@ -14,7 +14,6 @@ namespace PlayFab {
 
     public class Account {
       public string PlayFabId;
-      public string CustomId;
       public int Coins;
       public readonly List<string> Items = new List<string>();
     }
@@ -99,7 +98,7 @@ namespace PlayFab {
     internal static ModifyUserVirtualCurrencyResult AddUserVirtualCurrency(AddUserVirtualCurrencyRequest request) => Handle(true, () => {
       if (request.VirtualCurrency != Currency) throw new Refusal(PlayFabErrorCode.InvalidParams, "Unknown currency " + request.VirtualCurrency + ".");
       player.Coins += request.Amount;
-      return new ModifyUserVirtualCurrencyResult { VirtualCurrency = Currency, Balance = player.Coins };
+      return new ModifyUserVirtualCurrencyResult();
     });
 
     internal static StartPurchaseResult StartPurchase(StartPurchaseRequest request) => Handle(true, () => {
@@ -117,7 +116,7 @@ namespace PlayFab {
       return new StartPurchaseResult {
         OrderId = orderId,
         PaymentOptions = new List<PaymentOption> {
-          new PaymentOption { Currency = Currency, ProviderName = "TitleVirtualCurrency", Price = price }
+          new PaymentOption { Currency = Currency, ProviderName = "TitleVirtualCurrency" }
         }
       };
     });
@@ -137,10 +136,7 @@ namespace PlayFab {
       if (!order.Paid) throw new Refusal(PlayFabErrorCode.OrderNotPaid, "Order " + request.OrderId + " is not paid.");
       orders.Remove(request.OrderId);
       player.Items.AddRange(order.Items);
-      return new ConfirmPurchaseResult {
-        OrderId = request.OrderId,
-        Items = order.Items.Select(i => new ItemInstance { ItemId = i }).ToList()
-      };
+      return new ConfirmPurchaseResult { OrderId = request.OrderId };
     });
 
     internal static WriteEventResponse WritePlayerEvent(WriteClientPlayerEventRequest request) => Handle(true, () => {
@@ -157,7 +153,7 @@ namespace PlayFab {
     }
 
     private static Account Create(string customId) {
-      var account = new Account { CustomId = customId, PlayFabId = Guid.NewGuid().ToString("N").Substring(0, 16).ToUpperInvariant() };
+      var account = new Account { PlayFabId = Guid.NewGuid().ToString("N").Substring(0, 16).ToUpperInvariant() };
       accounts[customId] = account;
       return account;
     }

@@ -72,28 +72,22 @@ namespace Spine
 	}
 
 	/// <summary>Each slot hangs on a bone of its own name.</summary>
-	public class Bone
-	{
-		public string Name { get; }
-		public Bone(string name) { Name = name; }
-	}
+	public class Bone { }
 
 	public class Slot
 	{
 		public string Name { get; }
 		public Bone Bone { get; }
 		public Attachment attachment;
-		public Slot(string name) { Name = name; Bone = new Bone(name); }
+		public Slot(string name) { Name = name; Bone = new Bone(); }
 	}
 
 	public class Skeleton
 	{
-		public SkeletonData Data { get; }
 		public readonly List<Slot> Slots = new List<Slot>();
 		public Skin skin { get; private set; }
 
 		public Skeleton(SkeletonData data) {
-			Data = data;
 			foreach (var s in data.Slots)
 				Slots.Add(new Slot(s.Key) { attachment = s.Value == null ? null : new Attachment(s.Value) });
 			if (data.DefaultSkin != null) SetSkin(data.DefaultSkin);
@@ -145,8 +139,6 @@ namespace Spine
 			while (tracks.Count <= trackIndex) tracks.Add(null);
 			return tracks[trackIndex] = new TrackEntry(data.FindAnimation(animationName), loop);
 		}
-
-		public TrackEntry GetCurrent(int trackIndex) { return trackIndex < tracks.Count ? tracks[trackIndex] : null; }
 
 		/// <summary>
 		/// Advances every track by delta times TimeScale: fires the events passed, and the entry's

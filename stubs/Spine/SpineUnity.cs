@@ -24,7 +24,6 @@ namespace Spine.Unity
 		SkeletonDataAsset builtFrom;
 
 		public Skeleton skeleton { get { Build(); return built; } }
-		public Skeleton Skeleton => skeleton;
 
 		protected void Build() {
 			if (built != null && ReferenceEquals(builtFrom, skeletonDataAsset)) return;
@@ -45,7 +44,6 @@ public class SkeletonAnimation : Spine.Unity.SkeletonRenderer
 	Spine.AnimationState builtState;
 
 	public Spine.AnimationState state { get { Build(); return builtState; } }
-	public Spine.AnimationState AnimationState => state;
 
 	protected override void OnBuilt(SkeletonData data) { builtState = new Spine.AnimationState(data); }
 

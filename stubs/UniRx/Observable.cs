@@ -78,8 +78,6 @@ namespace UniRx {
 			System.ObservableExtensions.Subscribe(source, onNext);
 		public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError) =>
 			System.ObservableExtensions.Subscribe(source, onNext, onError);
-		public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action onCompleted) =>
-			System.ObservableExtensions.Subscribe(source, onNext, onCompleted);
 		public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError, Action onCompleted) =>
 			System.ObservableExtensions.Subscribe(source, onNext, onError, onCompleted);
 	}

@@ -5,10 +5,7 @@ using System.Collections.Generic;
 using RxS = System.Reactive.Subjects;
 
 namespace UniRx {
-	public interface IReadOnlyReactiveProperty<T> : IObservable<T> {
-		T Value { get; }
-		bool HasValue { get; }
-	}
+	public interface IReadOnlyReactiveProperty<T> : IObservable<T> { }
 
 	public class ReadOnlyReactiveProperty<T> : IReadOnlyReactiveProperty<T>, IDisposable {
 		readonly RxS.Subject<T> changes = new RxS.Subject<T>();
@@ -52,11 +49,8 @@ namespace UniRx {
 	}
 
 	public class ReactiveProperty<T> : ReadOnlyReactiveProperty<T> {
-		public ReactiveProperty() : this(default(T)) { }
 		public ReactiveProperty(T initialValue) { Set(initialValue, true); }
 
 		public new T Value { get => base.Value; set => Set(value, false); }
-
-		public void SetValueAndForceNotify(T value) => Set(value, true);
 	}
 }

@@ -10,11 +10,7 @@ using RxC = System.Reactive.Concurrency;
 using RxD = System.Reactive.Disposables;
 
 namespace UniRx {
-	public interface IScheduler {
-		DateTimeOffset Now { get; }
-		IDisposable Schedule(Action action);
-		IDisposable Schedule(TimeSpan dueTime, Action action);
-	}
+	public interface IScheduler { }
 
 	public static class Scheduler {
 		public static readonly IScheduler MainThread = new MainThreadScheduler();
@@ -28,9 +24,6 @@ namespace UniRx {
 		double lastClock;
 
 		public DateTimeOffset Now => DateTimeOffset.UnixEpoch.AddSeconds(Engine.Clock);
-
-		public IDisposable Schedule(Action action) => RxC.Scheduler.Schedule(this, action);
-		public IDisposable Schedule(TimeSpan dueTime, Action action) => RxC.Scheduler.Schedule(this, dueTime, action);
 
 		public IDisposable Schedule<TState>(TState state, Func<RxC.IScheduler, TState, IDisposable> action) {
 			var d = new RxD.SingleAssignmentDisposable();

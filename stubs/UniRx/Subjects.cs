@@ -10,7 +10,6 @@ namespace UniRx {
 	public abstract class SubjectBase<T> : ISubject<T>, IDisposable {
 		internal readonly RxS.SubjectBase<T> inner;
 		internal SubjectBase(RxS.SubjectBase<T> inner) { this.inner = inner; }
-		public bool HasObservers => inner.HasObservers;
 		public void OnNext(T value) => inner.OnNext(value);
 		public void OnError(Exception error) => inner.OnError(error);
 		public void OnCompleted() => inner.OnCompleted();
@@ -28,7 +27,6 @@ namespace UniRx {
 	}
 
 	public sealed class ReplaySubject<T> : SubjectBase<T> {
-		public ReplaySubject() : base(new RxS.ReplaySubject<T>()) { }
 		public ReplaySubject(int bufferSize) : base(new RxS.ReplaySubject<T>(bufferSize)) { }
 	}
 

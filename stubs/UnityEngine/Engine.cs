@@ -21,7 +21,7 @@ namespace UnityEngine
 		static readonly List<Action> posted = new List<Action>();
 		static double clock;
 		static GameObject pressTarget;
-		static Vector2 pressPosition, lastPosition;
+		static Vector2 pressPosition;
 
 		/// <summary>Raised each Step after the posted actions.</summary>
 		public static event Action FrameStart;
@@ -237,7 +237,7 @@ namespace UnityEngine
 		/// <summary>IPointerDownHandler on the target (or the nearest parent with one); also touch 0 Began.</summary>
 		public static void PointerDown(GameObject target, Vector2 position) {
 			pressTarget = target;
-			pressPosition = lastPosition = position;
+			pressPosition = position;
 			Input.QueueTouch(position, TouchPhase.Began);
 			Pointer<IPointerDownHandler>(target, position, (h, e) => h.OnPointerDown(e));
 		}
@@ -245,7 +245,6 @@ namespace UnityEngine
 		public static void PointerDrag(GameObject target, Vector2 position) {
 			Input.QueueTouch(position, TouchPhase.Moved);
 			Pointer<IDragHandler>(target, position, (h, e) => h.OnDrag(e));
-			lastPosition = position;
 		}
 
 		/// <summary>IPointerUpHandler, then IPointerClickHandler if the press began on the same object.</summary>
@@ -258,13 +257,13 @@ namespace UnityEngine
 
 		/// <summary>A click on a UI object (Button, Toggle or any IPointerClickHandler); false if nothing took it.</summary>
 		public static bool Click(GameObject target) {
-			pressPosition = lastPosition = Vector2.zero;
+			pressPosition = Vector2.zero;
 			return Pointer<IPointerClickHandler>(target, Vector2.zero, (h, e) => h.OnPointerClick(e));
 		}
 
 		static bool Pointer<T>(GameObject target, Vector2 position, Action<T, PointerEventData> call) where T : class {
 			if (target == null || !target.activeInHierarchy) return false;
-			var data = new PointerEventData { pointerId = 0, position = position, pressPosition = pressPosition, delta = position - lastPosition };
+			var data = new PointerEventData { pointerId = 0, position = position, pressPosition = pressPosition };
 			for (var t = target.transform; t != null; t = t.parent) {
 				var handlers = t.gameObject.components.Where(c => c is T && c.IsEnabled).ToArray();
 				if (handlers.Length == 0) continue;

@@ -46,10 +46,7 @@ namespace LorveRo.Meta {
   }
 
   public class PlayFabException : Exception {
-    public readonly PlayFabError Error;
-
     public PlayFabException(PlayFabError error) : base(error.Error + ": " + error.ErrorMessage) {
-      Error = error;
     }
   }
 }

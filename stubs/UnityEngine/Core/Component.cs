@@ -15,13 +15,10 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
 		public override string name { get => go.name; set => go.name = value; }
-		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string tag) => go.CompareTag(tag);
 
 		internal virtual bool IsEnabled => true;
 
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
@@ -54,19 +51,11 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = this, routine = routine };
+			var co = new Coroutine { owner = this };
 			co.stack.Push(routine);
 			Engine.coroutines.Add(co);
 			Engine.Run(co);
 			return co;
-		}
-
-		public void StopCoroutine(Coroutine routine) {
-			if (routine != null) routine.done = true;
-		}
-
-		public void StopCoroutine(IEnumerator routine) {
-			foreach (var co in Engine.coroutines) if (co.owner == this && co.routine == routine) co.done = true;
 		}
 
 		public void StopAllCoroutines() {
@@ -90,7 +79,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitFor;
 		internal double resumeAt;

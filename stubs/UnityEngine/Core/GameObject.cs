@@ -19,8 +19,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name, params Type[] components) {
 			this.name = name;
 			sceneData = SceneManager.ForNewObject;

@@ -10,8 +10,6 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public Vector2 offset { get; set; }
-		/// <summary>World-space box (axis-aligned around the rotated shape).</summary>
-		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
 		internal Rigidbody2D Body => GetComponentInParentOf<Rigidbody2D>(transform);
 		static T GetComponentInParentOf<T>(Transform t) where T : Component {
@@ -24,7 +22,8 @@ namespace UnityEngine
 	{
 		public Vector2 size { get; set; } = Vector2.one;
 
-		public override Bounds bounds {
+		/// <summary>World-space box (axis-aligned around the rotated shape).</summary>
+		public Bounds bounds {
 			get {
 				var b = new Bounds(transform.TransformPoint(offset), Vector3.zero);
 				for (int i = 0; i < 4; i++)

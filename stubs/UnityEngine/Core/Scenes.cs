@@ -33,8 +33,6 @@ namespace UnityEngine.SceneManagement
 		readonly SceneData data;
 		internal Scene(SceneData data) { this.data = data; }
 		public int buildIndex => data?.index ?? -1;
-		public string name => data?.name;
-		public bool isLoaded => data != null && data.loaded;
 	}
 
 	public static class SceneManager
@@ -51,7 +49,6 @@ namespace UnityEngine.SceneManagement
 
 		public static int sceneCount => loaded.Count;
 		public static Scene GetSceneAt(int index) => new Scene(loaded[index]);
-		public static Scene GetActiveScene() => new Scene(active);
 
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => Load(registered.FirstOrDefault(s => s.index == sceneBuildIndex), sceneBuildIndex.ToString());
 		public static AsyncOperation LoadSceneAsync(string sceneName) => Load(registered.FirstOrDefault(s => s.name == sceneName), sceneName);

@@ -10,27 +10,23 @@ namespace UnityEngine
 	/// <summary>Set by Engine.Step: deltaTime is the step's delta times timeScale.</summary>
 	public static class Time
 	{
-		internal static double timeD, unscaledD, levelD;
+		internal static double timeD, levelD;
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float time => (float)timeD;
-		public static float unscaledTime => (float)unscaledD;
 		public static float timeSinceLevelLoad => (float)levelD;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; internal set; }
 
 		internal static void Advance(float delta) {
 			frameCount++;
-			unscaledDeltaTime = delta;
-			unscaledD += delta;
 			deltaTime = delta * timeScale;
 			timeD += deltaTime;
 			levelD += deltaTime;
 		}
 
 		internal static void Reset() {
-			timeD = unscaledD = levelD = 0;
-			deltaTime = unscaledDeltaTime = 0f;
+			timeD = levelD = 0;
+			deltaTime = 0f;
 			timeScale = 1f;
 			frameCount = 0;
 		}
@@ -38,9 +34,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		A = 97, D = 100, S = 115, W = 119,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
 	}
 
@@ -62,7 +56,6 @@ namespace UnityEngine
 		static readonly Queue<Touch> touchEvents = new Queue<Touch>();
 		static Touch? touch;
 
-		public static bool GetKey(KeyCode key) => held.Contains(key) || down.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 
@@ -131,8 +124,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.WriteLine(message);
-		public static void Log(object message, Object context) => Log(message);
-		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
 		public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
 		public static void LogError(object message) => Console.WriteLine("Error: " + message);
 		public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);

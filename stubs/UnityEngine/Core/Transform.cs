@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
+	public enum Space { Self }
 
 	public class Transform : Component, IEnumerable
 	{
@@ -30,9 +30,6 @@ namespace UnityEngine
 		public Transform parent { get => parentT; set => SetParent(value, true); }
 
 		public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
-
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 
 		public void SetParent(Transform newParent, bool worldPositionStays = true) {
 			if (newParent == parentT) return;
@@ -66,9 +63,6 @@ namespace UnityEngine
 			set => localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
 		}
 
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-
 		public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
 
 		public Vector3 TransformPoint(Vector3 p) {
@@ -81,11 +75,8 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
 
-		/// <summary>Moves by (x, y, z) in world axes, or in this transform's own axes for Space.Self.</summary>
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) {
-			var d = new Vector3(x, y, z);
-			position += relativeTo == Space.Self ? rotation * d : d;
-		}
+		/// <summary>Moves by (x, y, z) in this transform's own axes.</summary>
+		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => position += rotation * new Vector3(x, y, z);
 
 		/// <summary>A child, or a descendant by a path of names such as "ButtonGroup/Text"; inactive ones too.</summary>
 		public Transform Find(string path) {

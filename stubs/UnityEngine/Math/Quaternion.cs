@@ -20,20 +20,6 @@ namespace UnityEngine
 		public static Quaternion Euler(float x, float y, float z) =>
 			Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1);
 		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
-		public static Quaternion AngleAxis(float deg, Vector3 axis) { var n = axis.normalized; return Axis(deg, n.x, n.y, n.z); }
-
-		public Vector3 eulerAngles {
-			get {
-				// inverse of Euler(): Y * X * Z order
-				float sx = 2f * (w * x - y * z);
-				float ex = MathF.Abs(sx) >= 1f ? MathF.CopySign(MathF.PI / 2f, sx) : MathF.Asin(sx);
-				float ey = MathF.Atan2(2f * (w * y + x * z), 1f - 2f * (x * x + y * y));
-				float ez = MathF.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z));
-				return new Vector3(Deg(ex), Deg(ey), Deg(ez));
-			}
-			set => this = Euler(value);
-		}
-		static float Deg(float rad) { var d = rad * Mathf.Rad2Deg % 360f; return d < 0f ? d + 360f : d; }
 
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 

@@ -11,14 +11,7 @@ namespace UnityEngine
 		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 	}
 
-	public struct AnimatorStateInfo
-	{
-		internal string name;
-		public float length { get; internal set; }
-		/// <summary>Played fraction of the state (0 to 1).</summary>
-		public float normalizedTime { get; internal set; }
-		public bool IsName(string name) => this.name == name;
-	}
+	public struct AnimatorStateInfo { }
 
 	public class Animator : Behaviour
 	{
@@ -29,7 +22,6 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 
 		List<string> layers = new List<string> { "Base Layer" };
-		Dictionary<int, float> weights = new Dictionary<int, float>();
 		// the running state is not copied by Instantiate
 		[NonSerialized] string state;
 		[NonSerialized] int stateLayer;
@@ -42,8 +34,7 @@ namespace UnityEngine
 			if (!layers.Contains(layerName)) layers.Add(layerName);
 			return layers.IndexOf(layerName);
 		}
-		public void SetLayerWeight(int layerIndex, float weight) => weights[layerIndex] = weight;
-		public float GetLayerWeight(int layerIndex) => weights.TryGetValue(layerIndex, out var w) ? w : layerIndex == 0 ? 1f : 0f;
+		public void SetLayerWeight(int layerIndex, float weight) { }
 
 		/// <summary>Starts the state named like the trigger, replacing the running one without its exit.</summary>
 		public void SetTrigger(string name) => Enter(name, 0, 0f);
@@ -51,27 +42,18 @@ namespace UnityEngine
 		public void Play(string stateName, int layer = -1, float normalizedTime = 0f) =>
 			Enter(stateName, layer < 0 ? 0 : layer, Mathf.Clamp01(normalizedTime) * stateDuration);
 
-		/// <summary>The running state; an empty name when none runs.</summary>
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => Info();
-
 		void Enter(string name, int layer, float time) {
 			state = name;
 			stateLayer = layer;
 			stateTime = time;
 		}
 
-		AnimatorStateInfo Info() => new AnimatorStateInfo {
-			name = state ?? "", length = stateDuration,
-			normalizedTime = state == null || stateDuration <= 0f ? 0f : stateTime / stateDuration
-		};
-
 		void Update() {
 			if (state == null) return;
 			stateTime += Time.deltaTime * speed;
 			if (stateTime < stateDuration) return;
-			var info = Info();
 			state = null;
-			foreach (var b in behaviours.ToArray()) b.OnStateExit(this, info, stateLayer);
+			foreach (var b in behaviours.ToArray()) b.OnStateExit(this, new AnimatorStateInfo(), stateLayer);
 		}
 	}
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		/// <summary>Playback position of clip, in seconds.</summary>
 		[field: NonSerialized] public float time { get; set; }
 
@@ -37,9 +36,6 @@ namespace UnityEngine
 			paused = false;
 			time = 0f;
 		}
-		public void Stop() { playing = paused = false; time = 0f; oneShots.Clear(); }
-		public void Pause() => paused = playing;
-		public void UnPause() => paused = false;
 
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) {
 			if (clip != null) oneShots = new List<(AudioClip, float)>(oneShots) { (clip, clip.length) };

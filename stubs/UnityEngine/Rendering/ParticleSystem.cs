@@ -14,7 +14,7 @@ namespace UnityEngine
 		// playback is not copied by Instantiate
 		[field: NonSerialized] public bool isPlaying { get; private set; }
 		[field: NonSerialized] public float time { get; private set; }
-		/// <summary>Particles emitted with Emit since the last Clear.</summary>
+		/// <summary>Particles emitted with Emit.</summary>
 		[field: NonSerialized] public int particleCount { get; private set; }
 
 		/// <summary>Starts from the beginning unless already playing.</summary>
@@ -25,7 +25,6 @@ namespace UnityEngine
 		}
 		public void Stop() => isPlaying = false;
 		public void Emit(int count) => particleCount += count;
-		public void Clear() => particleCount = 0;
 
 		void Update() {
 			if (!isPlaying) return;

@@ -5,16 +5,12 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
+	public enum TextureFormat { RGBA32 = 4 }
 
 	public abstract class Texture : Object
 	{
 		public virtual int width { get; protected set; }
 		public virtual int height { get; protected set; }
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode { get; set; }
 	}
 
 	public class Texture2D : Texture
@@ -27,20 +23,13 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) {
 			this.width = width;
 			this.height = height;
-			this.format = format;
 			pixels = new Color32[width * height];
 		}
-
-		public TextureFormat format { get; }
 
 		public Color32[] GetPixels32() => (Color32[])pixels.Clone();
 		public void SetPixels32(Color32[] colors) {
 			if (colors.Length != pixels.Length) throw new ArgumentException("SetPixels32: wrong number of pixels");
 			Array.Copy(colors, pixels, pixels.Length);
-		}
-		public Color GetPixel(int x, int y) => pixels[Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1)];
-		public void SetPixel(int x, int y, Color color) {
-			if (x >= 0 && x < width && y >= 0 && y < height) pixels[y * width + x] = color;
 		}
 		public void Apply() { }
 

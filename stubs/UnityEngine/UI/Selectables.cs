@@ -50,16 +50,15 @@ namespace UnityEngine.UI
 
 		public SliderEvent onValueChanged = new SliderEvent();
 		public bool wholeNumbers;
-		float min, max = 1f, val;
+		float max = 1f, val;
 
-		public float minValue { get => min; set { min = value; this.value = val; } }
 		public float maxValue { get => max; set { max = value; this.value = val; } }
 
-		/// <summary>Clamped to [minValue, maxValue] (rounded if wholeNumbers); a change raises onValueChanged.</summary>
+		/// <summary>Clamped to [0, maxValue] (rounded if wholeNumbers); a change raises onValueChanged.</summary>
 		public float value {
 			get => val;
 			set {
-				var v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, min, max);
+				var v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, 0f, max);
 				if (v == val) return;
 				val = v;
 				onValueChanged.Invoke(v);
@@ -73,15 +72,12 @@ namespace UnityEngine.UI
 
 		public SubmitEvent onEndEdit = new SubmitEvent();
 		public string text { get; set; } = "";
-		public bool isFocused { get; private set; }
 
-		public void ActivateInputField() => isFocused = true;
-		public void DeactivateInputField() => isFocused = false;
+		public void ActivateInputField() { }
 
 		/// <summary>The host's typing: sets the text and ends the edit, raising onEndEdit.</summary>
 		public void EndEdit(string typed) {
 			text = typed;
-			isFocused = false;
 			onEndEdit.Invoke(text);
 		}
 	}
@@ -92,7 +88,5 @@ namespace UnityEngine
 	public class CanvasGroup : Behaviour
 	{
 		public float alpha { get; set; } = 1f;
-		public bool interactable { get; set; } = true;
-		public bool blocksRaycasts { get; set; } = true;
 	}
 }

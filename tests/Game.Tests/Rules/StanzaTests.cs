@@ -103,7 +103,7 @@ namespace Rules {
     Entity Build(string lines) => new StanzaFactory(Pool, ground).Create(new Stanza(1, 0, 0, lines), 30);
 
     static Entity[] Parts(Entity stanza) =>
-      Pool.GetEntities().Where(e => e.hasInStanza && e.inStanza.stanza == stanza).OrderBy(e => e.creationIndex).ToArray();
+      Pool.GetEntities().Where(e => e.hasInStanza && e.inStanza.stanza == stanza).OrderBy(e => e._creationIndex).ToArray();
 
     float Foot => game.properties.foot;
 
@@ -119,7 +119,7 @@ namespace Rules {
       Assert.Equal(new[] { 0.5f, 0.25f, 2 * Foot }, parts.Select(p => p.position.x));
       Assert.Equal(new[] { 1f, 6f, 4f }, parts.Select(p => p.position.y));
       Assert.All(parts, p => Assert.Equal(stanza.stanza.instanceId, p.stanzaDestructId.stanzaId));
-      Assert.Equal(stanza.creationIndex, stanza.stanza.instanceId);
+      Assert.Equal(stanza._creationIndex, stanza.stanza.instanceId);
     }
 
     [Theory]
