@@ -42,6 +42,13 @@ namespace Host {
 			DiskPersistenceHelper.SurrogateSelector.RemoveSurrogate(typeof(Color32), DiskPersistenceHelper.AllContexts);
 			Application.version = "1020304";
 			Application.persistentDataPath = dataPath ?? Environment.GetEnvironmentVariable("LORVERO_DATA") ?? DefaultDataPath;
+			// The project's layer settings: the body, axe and coins (Default) meet each other and the
+			// obstacles; the screen box meets only thrown debris (Ballistic), for CameraPhysics.
+			var layers = new[] { "Default", "Player", "Obstacle", "Stanza", "Screen", "Ballistic" };
+			var meet = new[] { "Default Default", "Default Obstacle", "Screen Ballistic" };
+			foreach (var a in layers)
+				foreach (var b in layers)
+					Physics2D.IgnoreLayerCollision(Layout.LayerOf(a), Layout.LayerOf(b), !meet.Contains(a + " " + b) && !meet.Contains(b + " " + a));
 			Layout.Roots.Clear();
 			PrefabLayouts.RegisterAll();
 			Scenes.RegisterAll();

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's 2D physics and Camera: box triggers only. Each frame, enabled
 // BoxCollider2Ds of active objects that begin or stop overlapping call OnTriggerEnter2D /
 // OnTriggerExit2D(Collider2D other) on the components of both objects. Colliders on one object, or
-// under one Rigidbody2D, do not meet. Nothing moves by physics.
+// under one Rigidbody2D, or on layers set apart with IgnoreLayerCollision, do not meet. Nothing moves
+// by physics.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -44,11 +45,23 @@ namespace UnityEngine
 			.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 	}
 
-	internal static class Physics2D
+	public static class Physics2D
 	{
 		static HashSet<(BoxCollider2D, BoxCollider2D)> contacts = new HashSet<(BoxCollider2D, BoxCollider2D)>();
+		static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
 
-		internal static void Reset() => contacts.Clear();
+		/// <summary>The project's layer settings: whether colliders on the two layers meet.</summary>
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) {
+			if (ignore) ignored.Add(Pair(layer1, layer2));
+			else ignored.Remove(Pair(layer1, layer2));
+		}
+
+		static (int, int) Pair(int a, int b) => a < b ? (a, b) : (b, a);
+
+		internal static void Reset() {
+			contacts.Clear();
+			ignored.Clear();
+		}
 
 		internal static void Triggers() {
 			var boxes = Engine.objects.Where(g => g.Live).SelectMany(g => g.GetComponents<BoxCollider2D>())
@@ -59,6 +72,7 @@ namespace UnityEngine
 					var (a, ab, ar) = boxes[i];
 					var (b, bb, br) = boxes[j];
 					if (a.go == b.go || (ar != null && ar == br)) continue;
+					if (ignored.Contains(Pair(a.go.layer, b.go.layer))) continue;
 					var min = Vector3.Max(ab.min, bb.min);
 					var max = Vector3.Min(ab.max, bb.max);
 					if (min.x < max.x && min.y < max.y) now.Add(a.id < b.id ? (a, b) : (b, a));

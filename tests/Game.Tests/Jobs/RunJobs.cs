@@ -76,12 +76,19 @@ namespace Jobs {
     [Fact]
     public void The_tutorial_hands_over_to_the_standard_game_and_its_game_over_turns_the_setting_off() {
       Boot();
-      Run("click PlayButton");
-      Assert.True(WaitFor(() => GameController.Instance != null, 2f));
-      Assert.IsType<TutorialConfig>(GameController.Instance.config);
-      Assert.True(Steer(() => GameController.Instance?.config is StandardConfig, 60f));
-      Assert.True(Settings.tutorialOn);
-      RunToGameOver();
+      var debris = new List<Entitas.Entity>();
+      var log = Logged(() => {
+        Run("click PlayButton");
+        Assert.True(WaitFor(() => GameController.Instance != null, 2f));
+        Assert.IsType<TutorialConfig>(GameController.Instance.config);
+        Pool.GetGroup(GameMatcher.Gravity).OnEntityAdded += (g, e, i, c) => debris.Add(e);
+        Assert.True(Steer(() => GameController.Instance?.config is StandardConfig, 60f));
+        // The layers that meet: chopped trees' debris is destroyed once off screen.
+        Assert.Contains(debris, e => !e.isGravity);
+        Assert.True(Settings.tutorialOn);
+        RunToGameOver();
+      });
+      Assert.DoesNotContain("Warning", log);
       Assert.True(AppCon.Instance.Events.lastGameRecord.Value.tutorial);
       Assert.False(Settings.tutorialOn);
     }
