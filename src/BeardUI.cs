@@ -12,7 +12,7 @@ public class BeardUI : MonoBehaviour
     void Start()
     {
         image = GetComponent<Image>();
-        Events.Get().Beard.Subscribe(SetBeard);
+        Events.Get().Beard.Subscribe(SetBeard).AddTo(this);
     }
 
     /// <summary>

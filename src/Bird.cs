@@ -54,6 +54,6 @@ public class Bird : MonoBehaviour {
 		// Dropping the stanza destruct id and adding velocity, spin and gravity turns the bird
 		// into flying debris. On the Ballistic layer, CameraPhysics destroys it once it leaves the
 		// view.
-		handle.Entity.ReplacePosition(localPosition.x, localPosition.y, localPosition.z).AddRotation(localRotation.z - 45f).RemoveStanzaDestructId().AddVelocity(velocity.x, velocity.y).AddAngularVelocity(-180f).IsGravity(true);
+		handle.Entity.ReplacePosition(localPosition.x, localPosition.y, localPosition.z).AddRotation(localRotation.eulerAngles.z - 45f).RemoveStanzaDestructId().AddVelocity(velocity.x, velocity.y).AddAngularVelocity(-180f).IsGravity(true);
 	}
 }

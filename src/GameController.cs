@@ -50,8 +50,8 @@ public class GameController : MonoBehaviour {
 		config.Setup(gamePool.Pool);
 
 		// turn off tutorial after game over
-		var settings = appCon.SettingsBroker.Current.Value;
-		if (settings.tutorialOn) {
+		var settings = appCon.SettingsBroker.Current;
+		if (settings.HasValue && settings.Value.tutorialOn) {
 			// Lives as long as this component. Every game over saves the tutorial off again.
 			appCon.Events.gameOver.Subscribe(_ => {
 				var newSettings = appCon.SettingsBroker.Current.Value.Transform(b => b.SetTutorialOn(false));

@@ -36,6 +36,12 @@ public class GradientPanel : MonoBehaviour
 
     public void UpdateGradient()
     {
+        // After the first Apply the previews hold textures made here, so the old ones go.
+        if (colorizedTexture != null)
+        {
+            Destroy(hairGradientPreview.texture);
+            Destroy(skinGradientPreview.texture);
+        }
         // The slider value is truncated to an index, so 2.7 picks entry 2. The slider range must
         // stay inside the shade arrays.
         var hair = Outfits.HairShades[(int)hairTonesSlider.value];
@@ -49,6 +55,10 @@ public class GradientPanel : MonoBehaviour
 
     public void Colorize()
     {
+        if (colorizedTexture != null)
+        {
+            Destroy(colorizedTexture);
+        }
         colorizedTexture = ColorUtils.Colorize2(baseTexture, maskTexture, skinGradient, hairGradient);
         image.texture = colorizedTexture;
     }

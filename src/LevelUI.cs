@@ -13,7 +13,7 @@ public class LevelUI : MonoBehaviour
 
     void Start()
     {
-        Events.Get().Level.Subscribe(SetLevel);
+        Events.Get().Level.Subscribe(SetLevel).AddTo(this);
     }
 
     private void SetLevel(int level)

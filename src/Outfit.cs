@@ -22,7 +22,7 @@ public struct Outfit {
         var beard = Outfits.Beards.Slots.Select(s => sa.skeleton.FindSlot(s).attachment.Name).ToArray();
         return new Outfit {
             gender = gender,
-            hat = sa.skeleton.FindSlot(Outfits.Axes.Slot).attachment.Name,
+            hat = sa.skeleton.FindSlot(Outfits.Hats.Slot).attachment.Name,
             outfitColor = outfit,
             axe = sa.skeleton.FindSlot(Outfits.Axes.Slot).attachment.Name,
             beard = beard,

@@ -51,7 +51,7 @@ public class OutfitSelection : MonoBehaviour {
 
         // origMats keeps one material per name for recolouring. matNames keeps every renderer
         // entry in order, duplicates included, so the full array can be rebuilt later.
-        foreach( Material mat in mesh.materials ) {
+        foreach( Material mat in mesh.sharedMaterials ) {
             if( !origMats.ContainsKey(mat.name) ) {
                 origMats.Add(mat.name, mat);
             }

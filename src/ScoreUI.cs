@@ -13,12 +13,12 @@ public class ScoreUI : MonoBehaviour
 
     void Start()
     {
-        Events.Get().Score.Subscribe(SetScore);
+        Events.Get().Score.Subscribe(SetScore).AddTo(this);
     }
 
     private void SetScore(float score)
     {
-        // "#" rounds to a whole number, e.g. 12.6 shows "13 ft".
-        text.text = score.ToString("#") + " ft";
+        // "0" rounds to a whole number, e.g. 12.6 shows "13 ft" and 0 shows "0 ft".
+        text.text = score.ToString("0") + " ft";
     }
 }

@@ -65,9 +65,9 @@ public class ToggleButtonGroup : MonoBehaviour
 
     public void Clicked(ToggleButton button)
     {
-        // SelectItem gets the previous item before the selection moves; listeners then get the new
-        // value.
-        characterUi.SelectItem(selected.Item, button.Item, button);
+        // SelectItem gets the previous item, if any, before the selection moves; listeners then get
+        // the new value.
+        characterUi.SelectItem(selected != null ? selected.Item : null, button.Item, button);
         UpdateSelection(button);
         m_OnClick.Invoke(button.value);
     }

@@ -46,7 +46,7 @@ namespace Meta {
             // Game songs play unlooped, so when one ends the next is picked. gameLoop turns on
             // only after the fade-in, so this never fires mid-fade.
             if (gameLoop && !activeMusic.isPlaying) {
-                FadeTo(RandomGameSong().ToMaybe(), false);
+                FadeTo(RandomGameSong().ToMaybe(), true);
             }
         }
 

@@ -26,7 +26,7 @@ namespace Utils
 		{
 			// Numerals mode fills characters not yet revealed with random digits.
 			return TweenSettingsExtensions.Append(DOTween.Sequence(),
-				ShortcutExtensions46.DOText(t, end, 0.2f, false, ScrambleMode.Numerals, null));
+				ShortcutExtensions46.DOText(t, end, duration, false, ScrambleMode.Numerals, null));
 		}
 
 		/// <summary>

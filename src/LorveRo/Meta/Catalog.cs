@@ -54,10 +54,10 @@ namespace LorveRo.Meta {
           var asset = Resources.Load<TextAsset>("catalog");
           var catalog = disk.LoadFromBytes(asset);
           Resources.UnloadAsset(asset);
-          // Cached so the next offline start reads it from disk.
-          disk.Save(catalog);
           CatalogSubject.OnNext(catalog);
           CatalogSubject.OnCompleted();
+          // Cached so the next offline start reads it from disk.
+          disk.Save(catalog);
         } catch {}
       });
     }
@@ -72,7 +72,7 @@ namespace LorveRo.Meta {
     }
 
     public bool Equals(CatalogInfo other) {
-      return items.Equals(other.items);
+      return items.SequenceEqual(other.items);
     }
   }
 }

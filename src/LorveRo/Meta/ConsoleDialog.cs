@@ -61,7 +61,7 @@ namespace LorveRo.Meta {
                     // Feed replays buffered entries, so matching past entries appear at once. New
                     // ones keep appending until the next command or Close.
                     AppCon.Instance.Console.Feed
-                          .Where(e => e.topic == command)
+                          .Where(e => e.topic == commandTrimmed)
                           .Select(FormatEntry)
                           .Subscribe(AddLine)
                           .AddTo(disposables);

@@ -70,9 +70,9 @@ namespace LorveRo.Meta {
                     var inv = InventoryInfo.Default();
                     try {
                         disk.Save(inv);
-                        setInventory(inv);
                     }
                     catch { }
+                    setInventory(inv);
                 });
         }
 
@@ -115,6 +115,6 @@ namespace LorveRo.Meta {
         public static InventoryInfo Default() => new InventoryInfo(0, new List<string>());
 
         public bool Equals(InventoryInfo other) =>
-            buffcoins == other.buffcoins && ownedItems.Equals(other.ownedItems);
+            buffcoins == other.buffcoins && ownedItems.SequenceEqual(other.ownedItems);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Quaternion: rotations from Euler angles (degrees, Z then X then Y), composition and rotating vectors.
+// Stand-in for the Unity engine's Quaternion: rotations from Euler angles (degrees, Z then X then Y), Euler angles back, composition and rotating vectors.
 using System;
 
 namespace UnityEngine
@@ -20,6 +20,14 @@ namespace UnityEngine
 		public static Quaternion Euler(float x, float y, float z) =>
 			Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1);
 		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
+
+		/// <summary>The angles in degrees, each in [0, 360), that Euler turns back into this rotation.</summary>
+		public Vector3 eulerAngles => new Vector3(
+			Degrees(MathF.Asin(Mathf.Clamp(2f * (w * x - y * z), -1f, 1f))),
+			Degrees(MathF.Atan2(2f * (w * y + x * z), 1f - 2f * (x * x + y * y))),
+			Degrees(MathF.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z))));
+
+		static float Degrees(float radians) => (radians / Mathf.Deg2Rad + 360f) % 360f;
 
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 

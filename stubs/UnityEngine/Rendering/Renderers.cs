@@ -47,7 +47,9 @@ namespace UnityEngine
 
 	public class MeshFilter : Component
 	{
-		public Mesh mesh { get; set; }
+		/// <summary>Reading it with no mesh assigned assigns a new empty one, as the engine does.</summary>
+		public Mesh mesh { get => sharedMesh ?? (sharedMesh = new Mesh()); set => sharedMesh = value; }
+		public Mesh sharedMesh { get; set; }
 	}
 
 	public class Mesh : Object

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Host;
@@ -63,6 +64,14 @@ namespace Jobs {
       Program.Wait(2f);
       Assert.Contains(Song(), new[] { "DownHomeRag", "BadAndUgly", "RockingCountryMan" });
       Assert.Equal(0.4f, Volume(), 3);
+      // Each game song plays once and another follows.
+      var songs = new List<string> { Song() };
+      for (var i = 0; i < 2; i++) {
+        AppCon.Instance.music.GetComponents<AudioSource>().Single(s => s.clip?.name == songs[i]).clip.length = 1f;
+        Program.Wait(3f);
+        songs.Add(Song());
+        Assert.NotEqual(songs[i], songs[i + 1]);
+      }
       Boot();
       Program.Wait(1f);
       Assert.Equal(0.5f, Settings.musicVolume);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Host;
 using LorveRo.Game.Configurations;
+using LorveRo.Game.Views;
 using Meta;
 using Meta.GameOver;
 using PlayFab;
@@ -27,6 +28,7 @@ namespace Jobs {
       Assert.True(Pool.score.value > 100);
       Assert.Equal(Pool.score.value.ToString("#") + " ft", Shown("Score"));
       Assert.NotEmpty(Pool.GetGroup(GameMatcher.Scenery).GetEntities());
+      Assert.Equal(4, GameObject.Find("Ground").GetComponent<MeshFilter>().sharedMesh.vertices.Length);
     }
 
     [Fact]
@@ -77,14 +79,20 @@ namespace Jobs {
     public void The_tutorial_hands_over_to_the_standard_game_and_its_game_over_turns_the_setting_off() {
       Boot();
       var debris = new List<Entitas.Entity>();
+      var brambles = new List<BrambleMesh>();
       var log = Logged(() => {
         Run("click PlayButton");
         Assert.True(WaitFor(() => GameController.Instance != null, 2f));
         Assert.IsType<TutorialConfig>(GameController.Instance.config);
         Pool.GetGroup(GameMatcher.Gravity).OnEntityAdded += (g, e, i, c) => debris.Add(e);
+        Pool.GetGroup(GameMatcher.View).OnEntityAdded += (g, e, i, c) =>
+          brambles.AddRange(e.view.gameObject.GetComponentsInChildren<BrambleMesh>());
         Assert.True(Steer(() => GameController.Instance?.config is StandardConfig, 60f));
         // The layers that meet: chopped trees' debris is destroyed once off screen.
         Assert.Contains(debris, e => !e.isGravity);
+        // The long-jump lesson's brambles have their meshes built.
+        Assert.NotEmpty(brambles);
+        Assert.All(brambles, b => Assert.NotEmpty(b.GetComponent<MeshFilter>().sharedMesh.vertices));
         Assert.True(Settings.tutorialOn);
         RunToGameOver();
       });

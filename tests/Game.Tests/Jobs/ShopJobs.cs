@@ -26,6 +26,10 @@ namespace Jobs {
       Boot();
       var colour = Settings.outfit.outfitColor == OutfitColor.Blue ? OutfitColor.Purple : OutfitColor.Blue;
       var gender = Settings.outfit.gender == Gender.Male ? Gender.Female : Gender.Male;
+      // An axe the catalog no longer has leaves the axes unselected until one is clicked.
+      var outfit = Settings.outfit;
+      outfit.axe = "RetiredAxe";
+      AppCon.Instance.SettingsBroker.Save(Settings.Transform(b => b.SetOutfit(outfit)));
       EnterCharacterScreen();
       Run("click GearButton", "click Balloon Axe");
       Program.Wait(2f);

@@ -22,7 +22,9 @@ namespace Jobs {
       var before = ((Texture2D) panel.image.texture).GetPixels32();
       var skin = panel.skinGradientPreview.texture;
       var hair = ((Texture2D) panel.hairGradientPreview.texture).GetPixels32();
+      var replaced = new[] { panel.image.texture, skin, panel.hairGradientPreview.texture };
       Run("set HairTones 3");
+      Assert.All(replaced, t => Assert.True(t == null));
       var after = ((Texture2D) panel.image.texture).GetPixels32();
       var left = Enumerable.Range(0, 256).Where(i => i % 16 < 8).ToList();
       Assert.All(left, i => Assert.Equal(before[i], after[i]));

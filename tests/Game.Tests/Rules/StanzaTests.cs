@@ -71,6 +71,15 @@ namespace Rules {
     }
 
     [Fact]
+    public void Empty_levels_give_nothing_and_without_reward_stanzas_only_leveled_ones_come() {
+      var seq = new LevelWindowStanzaSequence(new List<Stanza> { S(1, 1), S(9, 777) });
+      seq.OnLevelComplete += _ => { };
+      seq.Remove(S(9, 777));
+      Assert.False(seq.Get().hasValue);
+      Assert.All(Enumerable.Range(0, 6), _ => Assert.Equal("B", seq.Get().value.lines));
+    }
+
+    [Fact]
     public void The_tutorial_sequence_picks_from_its_list_and_is_empty_without_one() {
       Assert.False(new SimpleStanzaSequence().Get().hasValue);
       Assert.Equal(5, new SimpleStanzaSequence(new List<Stanza> { S(5, 0) }).Get().value.id);

@@ -18,7 +18,7 @@ namespace LorveRo.Game.Views {
 		}
 
 		private void Awake(){
-			if (base.GetComponent<MeshFilter>().mesh == null){
+			if (base.GetComponent<MeshFilter>().sharedMesh == null){
 				this.Generate();
 			}
 		}

@@ -18,7 +18,7 @@ namespace LorveRo.Meta.Views
         {
             // A mesh that is already assigned is kept. Call Generate to rebuild after changing
             // rows, cols or ppu.
-            if (GetComponent<MeshFilter>().mesh == null)
+            if (GetComponent<MeshFilter>().sharedMesh == null)
             {
                 Generate();
             }

@@ -130,7 +130,11 @@ namespace LorveRo.Game.Features.Director
         public void Remove(Stanza stanza)
         {
             var level = stanza.level;
-            if (stanzas[level].Remove(stanza))
+            if (level == RewardLevel)
+            {
+                rewardStanzas.Remove(stanza);
+            }
+            else if (stanzas[level].Remove(stanza))
             {
                 stanzaCount--; 
             }
@@ -191,7 +195,7 @@ namespace LorveRo.Game.Features.Director
                         .Append(stanzas[level]) // Same as level
                         .Append(pastStanzas.TakeRandom(pastStanzaSeqSize)); // Past
 
-                if (level == maxLevel)
+                if (level == maxLevel && rewardStanzas.Count > 0)
                 {
                     // Add the reward stanza when we hit the max stanza
                     stanzaSequenceBuilder.Append(rewardStanzas.Random());
@@ -214,7 +218,8 @@ namespace LorveRo.Game.Features.Director
                 return Maybe<Stanza>.Empty;
             }
             // An exhausted sequence counts one rep. After RepCount reps the level advances. Either
-            // way, a fresh shuffled sequence is built.
+            // way, a fresh shuffled sequence is built; while it is empty (a level without stanzas
+            // and no past ones yet) the result is Empty.
             if (!currentSequence.MoveNext())
             {
                 rep++;
@@ -224,7 +229,10 @@ namespace LorveRo.Game.Features.Director
                     BumpLevel();
                 }
                 BuildSequence();
-                currentSequence.MoveNext();
+                if (!currentSequence.MoveNext())
+                {
+                    return Maybe<Stanza>.Empty;
+                }
             }
             return currentSequence.Current.ToMaybe();
         }

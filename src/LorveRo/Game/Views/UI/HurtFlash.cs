@@ -18,8 +18,8 @@ namespace LorveRo.Game.Views.UI
             image = GetComponent<Image>();
             image.enabled = false;
 
-            // Built once, kept alive and paused so that each hit can replay it. The flash lasts
-            // 0.2 seconds and peaks at alpha 0.25.
+            // Built once, kept alive and paused so that each hit can replay it; OnDestroy kills it.
+            // The flash lasts 0.2 seconds and peaks at alpha 0.25.
             anim = DOTween.Sequence().SetAutoKill(false).Pause()
                 .AppendCallback(() => image.enabled = true)
                 .Append(image.DOFade(0.25f, 0.1f))
@@ -45,6 +45,11 @@ namespace LorveRo.Game.Views.UI
                     image.enabled = true;
                     image.DOFade(0.25f, 2f);
                 }).AddTo(this);
+        }
+
+        void OnDestroy()
+        {
+            anim.Kill();
         }
     }
 }
