@@ -14,15 +14,15 @@ public class Boulder : MonoBehaviour {
 	}
 
 	private void OnTriggerEnter2D(Collider2D other){
-		bool flag = other.gameObject.IsTagged(Tag.Player);
-		bool flag2 = other.gameObject.IsTagged(Tag.Axe);
+		bool hitByPlayer = other.gameObject.IsTagged(Tag.Player);
+		bool hitByAxe = other.gameObject.IsTagged(Tag.Axe);
 		// Player and axe hits both play the death animation; only the sound differs.
-		if (flag || flag2){
+		if (hitByPlayer || hitByAxe){
 			this.animator.SetTrigger("Die");
 		}
-		if (flag){
+		if (hitByPlayer){
 			AudioUtils.Play(SFX.Set.boulderHits, 1f);
-		} else if (flag2){
+		} else if (hitByAxe){
 			AudioUtils.Play(SFX.BoulderChop_001, 1f);
 		}
 	}

@@ -112,8 +112,8 @@ public class CharacterUI : MonoBehaviour {
     public void SaveOutfit() {
         var broker = AppCon.Instance.SettingsBroker;
         var current = broker.Current.Value;
-        var transform = current.Transform(_ => _.SetOutfit(outfitSelection.Outfit));
-        broker.Save(transform);
+        var newSettings = current.Transform(_ => _.SetOutfit(outfitSelection.Outfit));
+        broker.Save(newSettings);
     }
 
     private void AddToUi(CatalogItem item, bool owned) {

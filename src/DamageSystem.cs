@@ -27,8 +27,8 @@ public class DamageSystem : ISetPool, IReactiveSystem {
             }
             Events.Get().PlayerHurtState.OnNext(true);
             Events.Get().PlayerHit.OnNext(entity.damage.source);
-            int num = pool.beard.value - GameController.Instance.config.DamagePerHit();
-            pool.ReplaceBeard(num);
+            int remainingBeard = pool.beard.value - GameController.Instance.config.DamagePerHit();
+            pool.ReplaceBeard(remainingBeard);
             // A hit cancels any roll, throw or chop in progress by flagging its marker entity for
             // destruction.
             if (pool.isRolling) {
@@ -40,7 +40,7 @@ public class DamageSystem : ISetPool, IReactiveSystem {
             if (pool.isChopping) {
                 pool.choppingEntity.isDestroy = true;
             }
-            if (num == 0) {
+            if (remainingBeard == 0) {
                 pool.isDead = true;
             }
         }

@@ -39,24 +39,24 @@ public abstract class DualRegionTouchAdapter : MonoBehaviour {
                     break;
                 case TouchPhase.Ended:
                 case TouchPhase.Canceled:
-                    TouchInfo info2;
+                    TouchInfo endedInfo;
                     // A touch already consumed by a swipe is gone, so it gets no OnTapEnd. A
                     // non-swipe touch ends with OnTapEnd even if it began outside TapRegion.
-                    if (!knownTouches.TryGetValue(id, out info2)) {
+                    if (!knownTouches.TryGetValue(id, out endedInfo)) {
                         break;
                     }
                     knownTouches.Remove(id);
-                    if (!info2.isSwipe) {
+                    if (!endedInfo.isSwipe) {
                         OnTapEnd();
                     }
                     break;
                 case TouchPhase.Moved:
-                    TouchInfo info3;
-                    if (!knownTouches.TryGetValue(id, out info3) || !info3.isSwipe) {
+                    TouchInfo movedInfo;
+                    if (!knownTouches.TryGetValue(id, out movedInfo) || !movedInfo.isSwipe) {
                         break;
                     }
 
-                    var distance = pos - info3.started;
+                    var distance = pos - movedInfo.started;
 
                     SwipeDirection? direction = null;
 

@@ -13,15 +13,15 @@ public class EntityCollision : MonoBehaviour {
 	}
 
 	private void OnTriggerEnter2D(Collider2D coll){
-    	EntityHandle otherBoulder = coll.gameObject.GetComponent<EntityHandle>();
+    	EntityHandle otherHandle = coll.gameObject.GetComponent<EntityHandle>();
 
-    	if (otherBoulder == null) {
+    	if (otherHandle == null) {
     		Debug.LogWarning("Collision detected but the other object doesn't have an EntityHandle");
     		return;
     	}
 
     	// The other object must belong to a stanza; if not, no collision is recorded.
-    	Entitas.Entity otherStanza = otherBoulder.Entity.hasInStanza ? otherBoulder.Entity.inStanza.stanza : null;
+    	Entitas.Entity otherStanza = otherHandle.Entity.hasInStanza ? otherHandle.Entity.inStanza.stanza : null;
 
     	if (otherStanza == null) {
     		Debug.LogWarning("Collision detected but can't find the other object's stanza");
@@ -29,6 +29,6 @@ public class EntityCollision : MonoBehaviour {
     	}
 
 		// Records this object's tag with the other entity and its stanza for the game systems.
-		Pools.game.CreateCollision(this.myTag, otherBoulder.Entity, otherStanza);
+		Pools.game.CreateCollision(this.myTag, otherHandle.Entity, otherStanza);
 	}
 }

@@ -26,15 +26,15 @@ public static class GradientGenerator {
     }
 
     public static Texture2D ToTexture(Color32[] row, int height) {
-        var ppp = new Color32[256*height];
+        var pixels = new Color32[256*height];
         for (int y = 0; y < height; ++y) {
-            int rowNum = 256 * y;
+            int rowStart = 256 * y;
             for (int x = 0; x < 256; ++x)
-                ppp[rowNum + x] = row[x];
+                pixels[rowStart + x] = row[x];
         }
 
         var tex = new Texture2D(256, height, TextureFormat.RGBA32, false);
-        tex.SetPixels32(ppp);
+        tex.SetPixels32(pixels);
         tex.Apply();
         return tex;
     }

@@ -52,8 +52,8 @@ public class LogoAnimation : MonoBehaviour {
     Sequence AppearRumble(Image img, float factor, AudioClip clip = null) {
         // With factor 1 the shake lasts 0.4 s at strength 60. With factor 0.5 it lasts 0.2 s at
         // strength 30.
-        var delta = 0.4f * factor;
-        var elasticity = 60 * factor;
+        var duration = 0.4f * factor;
+        var strength = 60 * factor;
         return DOTween.Sequence()
             .Append(img.DOFade(1, 0.01f))
             .AppendCallback(() => {
@@ -61,7 +61,7 @@ public class LogoAnimation : MonoBehaviour {
                     Utils.AudioUtils.Play(clip, 0.3f);
                 }
             })
-            .Join(img.transform.DOShakePosition(delta, elasticity, 80));
+            .Join(img.transform.DOShakePosition(duration, strength, 80));
     }
 
     public void ReplayOpening() {

@@ -15,7 +15,7 @@ public struct Outfit {
     public static Outfit From(SkeletonAnimation sa, int hairShade, int skinShade) {
         var skin = sa.skeleton.skin.Name;
         var gender = skin.StartsWith("Male") ? Gender.Male : Gender.Female;
-        var outfit = skin.Contains("Blue") ? OutfitColor.Blue 
+        var outfitColor = skin.Contains("Blue") ? OutfitColor.Blue 
             : skin.Contains("Purple") ? OutfitColor.Purple 
             : skin.Contains("Green") ? OutfitColor.Green
             : OutfitColor.Red;
@@ -23,7 +23,7 @@ public struct Outfit {
         return new Outfit {
             gender = gender,
             hat = sa.skeleton.FindSlot(Outfits.Hats.Slot).attachment.Name,
-            outfitColor = outfit,
+            outfitColor = outfitColor,
             axe = sa.skeleton.FindSlot(Outfits.Axes.Slot).attachment.Name,
             beard = beard,
             hair = hairShade,

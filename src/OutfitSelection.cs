@@ -96,9 +96,9 @@ public class OutfitSelection : MonoBehaviour {
     /// carries the matching letter.
     /// </summary>
     public void SetHat(string hat) {
-        var wr = Outfits.Hats.WithColor(hat, outfit.outfitColor);
-        outfit.hat = wr;
-        anim.skeleton.SetAttachment(Outfits.Hats.Slot, wr);
+        var coloredHat = Outfits.Hats.WithColor(hat, outfit.outfitColor);
+        outfit.hat = coloredHat;
+        anim.skeleton.SetAttachment(Outfits.Hats.Slot, coloredHat);
     }
 
     public void SetOutfitColor(string outfitColor) {

@@ -65,9 +65,9 @@ public class PlayerAnimation : MonoBehaviour {
 	private void Start(){
 		// Spine animation events are forwarded as game events in OnEvent.
 		this.anim.state.Event += this.OnEvent;
-		Events p = Events.Get();
-		p.Beard.Subscribe(new Action<int>(SetBeard));
-		p.PlayerAnimationState.Subscribe(new Action<AnimationState>(EnterState));
+		Events events = Events.Get();
+		events.Beard.Subscribe(new Action<int>(SetBeard));
+		events.PlayerAnimationState.Subscribe(new Action<AnimationState>(EnterState));
 		StartCoroutine(Blink());
 		GameController.Instance.events.TimeScale.
 			Subscribe(delegate(float t){
@@ -112,13 +112,13 @@ public class PlayerAnimation : MonoBehaviour {
 		}
 		// Beard N keeps the first N-1 slots and clears the rest; beard 3 clears from index 2.
 		// Slots are only cleared here, never restored.
-		int num = beard - 1;
-		int num2 = 0;
+		int keptSlots = beard - 1;
+		int slotIndex = 0;
 		foreach (string item in Outfits.Beards.Slots){
-			if (num2 >= num){
+			if (slotIndex >= keptSlots){
 				this.anim.skeleton.SetAttachment(item, null);
 			}
-			num2++;
+			slotIndex++;
 		}
 		this.outfitSelection.UpdateMaterials();
 	}

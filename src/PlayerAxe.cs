@@ -21,11 +21,11 @@ public class PlayerAxe : MonoBehaviour {
 	}
 
 	private void Start(){
-		Events p = Events.Get();
-		p.AnimChopStart.Subscribe(new Action<Unit>(this.StartChop)).AddTo(this);
-		p.AnimChopEnd.Subscribe(new Action<Unit>(this.EndChop)).AddTo(this);
+		Events events = Events.Get();
+		events.AnimChopStart.Subscribe(new Action<Unit>(this.StartChop)).AddTo(this);
+		events.AnimChopEnd.Subscribe(new Action<Unit>(this.EndChop)).AddTo(this);
 		// Cancelling a chop must also disable the hitbox, since ChopEnd may never arrive.
-		p.PlayerChopCancel.Subscribe(new Action<Unit>(this.EndChop)).AddTo(this);
+		events.PlayerChopCancel.Subscribe(new Action<Unit>(this.EndChop)).AddTo(this);
 	}
 
 	private void StartChop(Unit u){

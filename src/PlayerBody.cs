@@ -19,10 +19,10 @@ public class PlayerBody : MonoBehaviour {
 	}
 
 	public void SetStanding(bool isStanding){
-		Vector2 vector = isStanding ? this.standingSize : this.rollingSize;
-		this.boxCollider2D.size = (vector);
+		Vector2 size = isStanding ? this.standingSize : this.rollingSize;
+		this.boxCollider2D.size = size;
 		// The offset puts the box bottom at y = 0 plus offset. For example, height 2 gives centre
 		// y 1.
-		this.boxCollider2D.offset = (new Vector2(0f, vector.y / 2f) + this.offset);
+		this.boxCollider2D.offset = (new Vector2(0f, size.y / 2f) + this.offset);
 	}
 }

@@ -10,7 +10,7 @@ public class RandomSprite : MonoBehaviour
     /// </summary>
     void Start()
     {
-        var sprite = GetComponent<SpriteRenderer>();
-        sprite.sprite = SpriteCatalog.Instance.Get(spriteSet).Random();
+        var spriteRenderer = GetComponent<SpriteRenderer>();
+        spriteRenderer.sprite = SpriteCatalog.Instance.Get(spriteSet).Random();
     }
 }

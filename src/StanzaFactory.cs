@@ -22,7 +22,7 @@ public class StanzaFactory
 
     public Entity Create(Stanza stanza, float startingX)
     {
-        var factory = new StanzaBuilder(pool, startingX, groundAxis, stanza);
+        var builder = new StanzaBuilder(pool, startingX, groundAxis, stanza);
 
         var chars = new Queue<char>(stanza.lines);
         while (chars.Count > 0)
@@ -32,15 +32,15 @@ public class StanzaFactory
             {
                 // Boulder
                 case 'B':
-                    factory.Boulder();
+                    builder.Boulder();
                     break;
                 // Eagle
                 case 'E':
-                    factory.Eagle();
+                    builder.Eagle();
                     break;
                 // Raven
                 case 'R':
-                    factory.Raven();
+                    builder.Raven();
                     break;
                 // Bramble
                 // Add consecutive brambles for different length
@@ -52,34 +52,34 @@ public class StanzaFactory
                     {
                         length++;
                     }
-                    factory.Bramble(length);
+                    builder.Bramble(length);
                     break;
                 // Bouncing boulder
                 case 'N':
-                    factory.BouncingBoulder();
+                    builder.BouncingBoulder();
                     break;
                 // Fallen Tree
                 case 'T':
-                    factory.FallenTree();
+                    builder.FallenTree();
                     break;
                 // Coins
                 // 1 Low
                 case '1':
                     // A '!' right after a coin digit makes that coin mandatory. The '!' is
                     // consumed here, so the '!' case below only sees stray ones.
-                    factory.Coin(ObstaclePosition.Low, chars.DequeueIfEqual('!'));
+                    builder.Coin(ObstaclePosition.Low, chars.DequeueIfEqual('!'));
                     break;
                 // 2 Mid
                 case '2':
-                    factory.Coin(ObstaclePosition.Mid, chars.DequeueIfEqual('!'));
+                    builder.Coin(ObstaclePosition.Mid, chars.DequeueIfEqual('!'));
                     break;
                 // 3 High
                 case '3':
-                    factory.Coin(ObstaclePosition.High, chars.DequeueIfEqual('!'));
+                    builder.Coin(ObstaclePosition.High, chars.DequeueIfEqual('!'));
                     break;
                 // Move down a line
                 case ',':
-                    factory.NextLine();
+                    builder.NextLine();
                     break;
                     // Space/Nothing
                 case '_':
@@ -93,7 +93,7 @@ public class StanzaFactory
             }
         }
 
-        return factory.Build();
+        return builder.Build();
     }
 }
 
@@ -223,10 +223,10 @@ public class StanzaBuilder
 
     public Entity Raven()
     {
-        var eagle = Create(Prefabs.Raven)
+        var raven = Create(Prefabs.Raven)
             .AddObstacle(ObstacleType.Raven, 1);
-        AfterCreated(eagle);
-        return eagle;
+        AfterCreated(raven);
+        return raven;
     }
 
     /// <summary>

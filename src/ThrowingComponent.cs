@@ -13,8 +13,8 @@ public static class ThrowingComponentExtensions {
 	/// </summary>
 	public static Entity StartThrow(this Pool pool) {
 		pool.isThrowing = true;
-		var chop = pool.throwingEntity;
-		chop.AddLifetime(GameController.Instance.properties.throwDuration);
-		return chop;
+		var throwing = pool.throwingEntity;
+		throwing.AddLifetime(GameController.Instance.properties.throwDuration);
+		return throwing;
 	}
 }

@@ -34,11 +34,11 @@ namespace Meta.GameOver {
                         // This is the balance after this run's payout, for example 100 + 24 = 124.
                         // The reward is added on top of it.
                         var startingCoins = record.gameStartCoins + record.coins;
-                        var adView = new AdAttempt(record.coins, startingCoins);
+                        var adAttempt = new AdAttempt(record.coins, startingCoins);
                         adButton.gameObject.SetActive(true);
                         // Clearing old listeners keeps one click from starting more than one ad.
                         adButton.onClick.RemoveAllListeners();
-                        adButton.onClick.AddListener(() => ShowRewardedAd(adView));
+                        adButton.onClick.AddListener(() => ShowRewardedAd(adAttempt));
                     }
                 })
                 .AddTo(this);
