@@ -1,4 +1,3 @@
-using System;
 using Meta;
 using UnityEngine;
 using Utils;
@@ -44,7 +43,7 @@ public class Bird : MonoBehaviour {
 			AudioUtils.Play(SFX.Set.eagleHits, 1f);
 		}
 		// Launch at 45 degrees, converted to radians, with magnitude 25.
-		Vector2 velocity = MathUtils.Vector2(45f * ((float)Math.PI / 180f), 25f);
+		Vector2 velocity = MathUtils.Vector2(45f * Mathf.Deg2Rad, 25f);
 		UnityUtils.SetLayer(base.gameObject, LorveRo.Meta.Layers.Ballistic);
 		// Reparenting keeps the world position, so the local values read next are relative to
 		// groundAxis.

@@ -24,7 +24,7 @@ public class BounceShadow : MonoBehaviour {
 
 	private void Awake(){
 		this.baseScale = base.transform.localScale.x;
-		this.wobbleAngularFreq = (float)(2.0 * Math.PI * (double)this.wobbleFrequency);
+		this.wobbleAngularFreq = (float)(2.0 * Math.PI * this.wobbleFrequency);
 		// wobbleFrequency must be non-zero, since zero makes period infinite.
 		this.period = 1f / this.wobbleFrequency;
 		this.time = 0f;
@@ -35,12 +35,12 @@ public class BounceShadow : MonoBehaviour {
 		float delta = GameController.Instance.gamePool.Pool.time.delta;
 		// Time wraps at one wobble period so the sine argument stays small.
 		this.time = (this.time + delta) % this.period;
-		float num = this.follow.localPosition.y;
+		float height = this.follow.localPosition.y;
 		// The shadow shrinks as the followed object rises: at height 4 it is half the base scale.
-		float num2 = this.baseScale / (num / 4f + 1f);
+		float scale = this.baseScale / (height / 4f + 1f);
 		if (this.wobble){
-			num2 *= 1f + this.wobbleAmount * (float)Math.Sin((double)(this.wobbleAngularFreq * this.time));
+			scale *= 1f + this.wobbleAmount * (float)Math.Sin(this.wobbleAngularFreq * this.time);
 		}
-		base.transform.localScale = new Vector3(num2, num2, 1f);
+		base.transform.localScale = new Vector3(scale, scale, 1f);
 	}
 }

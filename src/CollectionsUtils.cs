@@ -95,7 +95,7 @@ public static class CollectionsUtils
 				yield break;
 			}
 			ts.MoveNext();
-			var p = (float)needed / (float)remaining;
+			var p = (float)needed / remaining;
 			if (random.NextDouble() < p)
 			{
 				yield return ts.Current;

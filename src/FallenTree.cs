@@ -46,12 +46,11 @@ public class FallenTree : MonoBehaviour {
 			Prefabs.TrunkFragment3
 		};
 		
-		// Ranges are in degrees, converted to radians (0.017453292 = π/180). Each fragment draws
-		// from its own band.
+		// Ranges are in degrees, converted to radians. Each fragment draws from its own band.
 		float[] angles = new float[]{
-			UnityEngine.Random.Range(30f, 40f) * 0.017453292f,
-			UnityEngine.Random.Range(40f, 50f) * 0.017453292f,
-			UnityEngine.Random.Range(50f, 60f) * 0.017453292f
+			UnityEngine.Random.Range(30f, 40f) * Mathf.Deg2Rad,
+			UnityEngine.Random.Range(40f, 50f) * Mathf.Deg2Rad,
+			UnityEngine.Random.Range(50f, 60f) * Mathf.Deg2Rad
 		};
 
 		float[] magnitudes = new float[]{

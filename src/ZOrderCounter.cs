@@ -12,7 +12,7 @@ public class ZOrderCounter : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        int zOrder = -1;
+        int zOrder;
         lock (Synclock)
         {
             zOrder = _zOrder++;

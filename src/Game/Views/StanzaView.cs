@@ -13,9 +13,8 @@ namespace Game.Views
             var width = GetComponent<EntityHandle>().Entity.stanza.Width();
             var bc = GetComponent<BoxCollider2D>();
             bc.size = new Vector2(width, StanzaHeight);
-            // Puts the box's bottom-left at the pivot: 5.75 is half of StanzaHeight, and a width
-            // of 8 gives an x of 4.
-            bc.offset = new Vector2(width / 2, 5.75f);
+            // Puts the box's bottom-left at the pivot: a width of 8 gives an x of 4.
+            bc.offset = new Vector2(width / 2, StanzaHeight / 2);
         }
     }
 }

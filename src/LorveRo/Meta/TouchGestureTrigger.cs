@@ -43,8 +43,7 @@ namespace LorveRo.Meta {
 
         public void OnPointerDown(PointerEventData e) {
             watchedPresses.Add(e.pointerId);
-            TouchGesture gesture;
-            gesture = new TouchGesture {
+            var gesture = new TouchGesture {
                 started = e.pressPosition,
                 ended = e.pressPosition,
                 time = DateTime.Now,
@@ -66,7 +65,7 @@ namespace LorveRo.Meta {
             TouchGestureType type;
             // A zero y makes the ratio infinite, so the swipe counts as horizontal. A zero x gives
             // 0, whose inverse is infinite, so the swipe counts as vertical.
-            var ratio = Mathf.Abs((float) delta.x / (float) delta.y);
+            var ratio = Mathf.Abs(delta.x / delta.y);
             if (ratio > swipeRatio) {
                 type = delta.x > 0 ? TouchGestureType.SwipeRight : TouchGestureType.SwipeLeft;
             } else if (1 / ratio > swipeRatio) {
@@ -74,8 +73,7 @@ namespace LorveRo.Meta {
             } else {
                 return;
             }
-            TouchGesture gesture;
-            gesture = new TouchGesture {
+            var gesture = new TouchGesture {
                 started = e.pressPosition,
                 ended = e.position,
                 time = DateTime.Now,
@@ -95,8 +93,7 @@ namespace LorveRo.Meta {
             // A release still near the press point is a Tap. A longer drag that never qualified as
             // a swipe ends as TouchEnd.
             var type = delta.sqrMagnitude < sqrMinSwipeDist ? TouchGestureType.Tap : TouchGestureType.TouchEnd;
-            TouchGesture gesture;
-            gesture = new TouchGesture {
+            var gesture = new TouchGesture {
                 started = e.pressPosition,
                 ended = e.position,
                 time = DateTime.Now,

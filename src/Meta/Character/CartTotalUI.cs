@@ -32,8 +32,7 @@ namespace Meta.Character {
       int addCost;
       // Removals and free buttons cost nothing and skip the coin cascade.
       if (update.add != null && !update.button.Free) {
-        var i = update.add.Value;
-        addCost = i.cost;
+        addCost = update.add.Value.cost;
       } else {
         addCost = 0;
       }

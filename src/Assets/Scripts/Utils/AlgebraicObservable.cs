@@ -147,7 +147,7 @@ namespace Assets.Scripts.Utils
 
 		public IImmutableList<T> Subtract(IImmutableList<T> a, IImmutableList<T> b)
 		{
-			return a.RemoveAll((IEnumerable<T>)b);
+			return a.RemoveAll(b);
 		}
 	}
 

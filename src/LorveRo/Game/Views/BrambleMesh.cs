@@ -24,11 +24,10 @@ namespace LorveRo.Game.Views {
 		}
 
 		public void Generate(){
-			MeshRenderer component = base.GetComponent<MeshRenderer>();
+			MeshRenderer meshRenderer = base.GetComponent<MeshRenderer>();
 			// Changing sharedMaterial affects every renderer that uses this material.
-			component.sharedMaterial.mainTexture = this.sprite.texture;
-			Mesh mesh = BrambleMesh.CreateTileMesh(this.meshName, this.sprite, this.mids);
-			base.GetComponent<MeshFilter>().mesh = mesh;
+			meshRenderer.sharedMaterial.mainTexture = this.sprite.texture;
+			base.GetComponent<MeshFilter>().mesh = BrambleMesh.CreateTileMesh(this.meshName, this.sprite, this.mids);
 		}
 
 		/// <summary>
@@ -36,9 +35,9 @@ namespace LorveRo.Game.Views {
 		/// left piece, 0.2–0.8 to each middle piece, and 0.8–1 to the right piece.
 		/// </summary>
 		private static Mesh CreateTileMesh(string name, Sprite sprite, int mids){
-			Vector3 vector = new Vector3(-1f, 1f, 0f);
+			Vector3 topLeft = new Vector3(-1f, 1f, 0f);
 			Utils.MeshBuilder meshBuilder = new Utils.MeshBuilder();
-			Utils.Quad quad = meshBuilder.QuadAt(vector, 1f, 2f, new Vector2(0f, 1f), new Vector2(0.2f, 0f));
+			Utils.Quad quad = meshBuilder.QuadAt(topLeft, 1f, 2f, new Vector2(0f, 1f), new Vector2(0.2f, 0f));
 			Utils.Quad prev = meshBuilder.QuadExtendRight(quad, 3f, new Vector2(0.8f, 0f));
 			// The first middle piece comes from the extend above, so the loop adds only mids - 1
 			// more.
@@ -46,17 +45,15 @@ namespace LorveRo.Game.Views {
 				prev = meshBuilder.QuadRightOf(prev, 3f, new Vector2(0.2f, 1f), new Vector2(0.8f, 0f));
 			}
 			meshBuilder.QuadExtendRight(prev, 1f, new Vector2(1f, 0f));
-			Vector2 vector2 = default(Vector2);
+			Vector2 uvOffset = default(Vector2);
 			// Converts the sprite rect to a normalized offset and size in its texture. For
 			// example, rect min x 128 in a 512-wide texture gives 0.25.
-			vector2.x = sprite.rect.min.x / (float)sprite.texture.width;
-			vector2.y = sprite.rect.min.y / (float)sprite.texture.height;
-			Vector2 vector3 = vector2;
-			Vector2 vector4 = default(Vector2);
-			vector4.x = sprite.rect.size.x / (float)sprite.texture.width;
-			vector4.y = sprite.rect.size.y / (float)sprite.texture.height;
-			Vector2 size = vector4;
-			return meshBuilder.Build(name, vector3, size);
+			uvOffset.x = sprite.rect.min.x / sprite.texture.width;
+			uvOffset.y = sprite.rect.min.y / sprite.texture.height;
+			Vector2 uvSize = default(Vector2);
+			uvSize.x = sprite.rect.size.x / sprite.texture.width;
+			uvSize.y = sprite.rect.size.y / sprite.texture.height;
+			return meshBuilder.Build(name, uvOffset, uvSize);
 		}
 	}
 }

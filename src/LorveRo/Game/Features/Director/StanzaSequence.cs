@@ -184,12 +184,11 @@ namespace LorveRo.Game.Features.Director
             else
             {
                 // Order of levels in sequence:
-                // - Same as level (MinPastSize shuffled levels from previous attemps (to introduce a light review))
-                const int minPastStanzaSeqSize = MinPastStanzas;
+                // - Same as level (MinPastStanzas shuffled levels from previous attemps (to introduce a light review))
                 // Review size grows with level and never drops below 4: level 2 draws 4 past
                 // stanzas, level 6 draws 6. Level 6 with 3 stanzas gives a sequence of 9, plus one
                 // reward at maxLevel.
-                var pastStanzaSeqSize = Math.Max(minPastStanzaSeqSize, level);
+                var pastStanzaSeqSize = Math.Max(MinPastStanzas, level);
 
                 var stanzaSequenceBuilder = new ArrayBuilder<Stanza>()
                         .Append(stanzas[level]) // Same as level
