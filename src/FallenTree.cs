@@ -73,11 +73,11 @@ public class FallenTree : MonoBehaviour {
 	/// offset.
 	/// </summary>
 	public Entitas.Entity SpawnTrunkFragment(GameObject prefab, float angle, float magnitude){
-		Vector2 vector = MathUtils.Vector2(angle, magnitude);
+		Vector2 velocity = MathUtils.Vector2(angle, magnitude);
 		Entitas.Entity entity = Pools.game.CreateEntity().AddPrefab(prefab, null, Vector3.one);
 		entity.AddPosition(base.transform.position + prefab.transform.localPosition);
 		entity.AddRotation(0f);
-		entity.AddVelocity(vector.x, vector.y);
+		entity.AddVelocity(velocity.x, velocity.y);
 		entity.AddAngularVelocity(UnityEngine.Random.Range(-720f, -720f));
 		entity.IsGravity(true);
 		return entity;

@@ -66,8 +66,8 @@ public class PlayerAnimation : MonoBehaviour {
 		// Spine animation events are forwarded as game events in OnEvent.
 		this.anim.state.Event += this.OnEvent;
 		Events events = Events.Get();
-		events.Beard.Subscribe(new Action<int>(SetBeard));
-		events.PlayerAnimationState.Subscribe(new Action<AnimationState>(EnterState));
+		events.Beard.Subscribe(SetBeard);
+		events.PlayerAnimationState.Subscribe(EnterState);
 		StartCoroutine(Blink());
 		GameController.Instance.events.TimeScale.
 			Subscribe(delegate(float t){

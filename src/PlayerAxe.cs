@@ -22,10 +22,10 @@ public class PlayerAxe : MonoBehaviour {
 
 	private void Start(){
 		Events events = Events.Get();
-		events.AnimChopStart.Subscribe(new Action<Unit>(this.StartChop)).AddTo(this);
-		events.AnimChopEnd.Subscribe(new Action<Unit>(this.EndChop)).AddTo(this);
+		events.AnimChopStart.Subscribe(this.StartChop).AddTo(this);
+		events.AnimChopEnd.Subscribe(this.EndChop).AddTo(this);
 		// Cancelling a chop must also disable the hitbox, since ChopEnd may never arrive.
-		events.PlayerChopCancel.Subscribe(new Action<Unit>(this.EndChop)).AddTo(this);
+		events.PlayerChopCancel.Subscribe(this.EndChop).AddTo(this);
 	}
 
 	private void StartChop(Unit u){
