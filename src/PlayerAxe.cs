@@ -1,4 +1,3 @@
-using System;
 using UniRx;
 using UnityEngine;
 using Utils;
